@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty MonoBehaviour with no members.
+/// </summary>
+public class ShopInappHelper : MonoBehaviour
+{
+}

@@ -1,0 +1,98 @@
+using System;
+using UnityEngine;
+
+public class TapJoyController : MonoBehaviour
+{
+	public bool showDebug;
+
+	private void Awake()
+	{
+		TapjoyPlugin.getTapPointsSucceeded += new Action<int>(this.HandleGetTapPointsSucceeded);
+		TapjoyPlugin.getTapPointsFailed += new Action(this.HandleGetTapPointsFailed);
+		TapjoyPlugin.spendTapPointsSucceeded += new Action<int>(this.HandleSpendTapPointsSucceeded);
+		TapjoyPlugin.spendTapPointsFailed += new Action(this.HandleSpendTapPointsFailed);
+		TapjoyPlugin.awardTapPointsSucceeded += new Action(this.HandleAwardTapPointsSucceeded);
+		TapjoyPlugin.awardTapPointsFailed += new Action(this.HandleAwardTapPointsFailed);
+		TapjoyPlugin.tapPointsEarned += new Action<int>(this.HandleTapPointsEarned);
+		TapjoyPlugin.connectCallSucceeded += new Action(this.HandleTapjoyConnectSuccess);
+		TapjoyPlugin.connectCallFailed += new Action(this.HandleTapjoyConnectFailed);
+	}
+
+	private void Start()
+	{
+		TapjoyPlugin.EnableLogging(true);
+		TapjoyPlugin.RequestTapjoyConnect(PluginsConfiguration.tapJoyAndroidId, PluginsConfiguration.tapJoyAndroidSecret);
+	}
+
+	public void HandleTapjoyConnectSuccess()
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleTapjoyConnectSuccess");
+		}
+	}
+
+	public void HandleTapjoyConnectFailed()
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleTapjoyConnectFailed");
+		}
+	}
+
+	private void HandleGetTapPointsSucceeded(int points)
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleGetTapPointsSucceeded: " + points);
+		}
+	}
+
+	public void HandleGetTapPointsFailed()
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleGetTapPointsFailed");
+		}
+	}
+
+	public void HandleSpendTapPointsSucceeded(int points)
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleSpendTapPointsSucceeded: " + points);
+		}
+	}
+
+	public void HandleSpendTapPointsFailed()
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleSpendTapPointsFailed");
+		}
+	}
+
+	public void HandleAwardTapPointsSucceeded()
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleAwardTapPointsSucceeded");
+		}
+	}
+
+	public void HandleAwardTapPointsFailed()
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: HandleAwardTapPointsFailed");
+		}
+	}
+
+	public void HandleTapPointsEarned(int points)
+	{
+		if (this.showDebug)
+		{
+			Debug.Log("TapJoy: CurrencyEarned: " + points);
+		}
+	}
+}
