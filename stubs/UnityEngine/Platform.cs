@@ -1,0 +1,162 @@
+// Stand-in of the Unity engine's platform API (Application, Screen, Input, PlayerPrefs, Debug, SystemInfo,
+// Social, script attributes) for running the game's scripts without Unity. The host sets the input,
+// screen size and play mode; PlayerPrefs live in memory.
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        internal static bool playing = true;
+
+        /// <summary>The host may set false for an edit-mode run (only [ExecuteInEditMode] behaviours run).</summary>
+        public static bool isPlaying
+        {
+            get { return playing; }
+            set
+            {
+                playing = value;
+                Engine.RefreshAll();
+            }
+        }
+
+        public static bool isEditor { get { return false; } }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public enum KeyCode { None = 0, Space = 32 }
+
+    public struct Touch
+    {
+        public Touch(int fingerId, Vector2 position, TouchPhase phase, Vector2 deltaPosition = default(Vector2))
+        {
+            this.fingerId = fingerId;
+            this.position = position;
+            this.phase = phase;
+            this.deltaPosition = deltaPosition;
+            tapCount = 1;
+        }
+
+        public int fingerId { get; }
+        public Vector2 position { get; }
+        public Vector2 deltaPosition { get; }
+        public TouchPhase phase { get; }
+        public int tapCount { get; }
+    }
+
+    /// <summary>Input the host sets: touches (kept until changed), mouse position, tilt, and keys pressed this frame.</summary>
+    public static class Input
+    {
+        static Touch[] current = new Touch[0];
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+
+        public static Touch[] touches { get { return (Touch[])current.Clone(); } set { current = value ?? new Touch[0]; } }
+        public static int touchCount { get { return current.Length; } }
+        public static Touch GetTouch(int index) { return current[index]; }
+        public static Vector3 mousePosition { get; set; }
+        public static Vector3 acceleration { get; set; }
+
+        /// <summary>True for the frame after the host's PressKey.</summary>
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static void PressKey(KeyCode key) { down.Add(key); }
+
+        internal static void EndFrame() { down.Clear(); }
+
+        internal static void Reset()
+        {
+            current = new Touch[0];
+            down.Clear();
+            mousePosition = Vector3.zero;
+            acceleration = Vector3.zero;
+        }
+    }
+
+    /// <summary>An in-memory key-value store.</summary>
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        static T Get<T>(string key, T defaultValue)
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
+        }
+
+        public static int GetInt(string key) { return Get(key, 0); }
+        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
+        public static void SetInt(string key, int value) { values[key] = value; }
+        public static float GetFloat(string key) { return Get(key, 0f); }
+        public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
+        public static void SetFloat(string key, float value) { values[key] = value; }
+        public static string GetString(string key) { return Get(key, ""); }
+        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+        public static void SetString(string key, string value) { values[key] = value; }
+        public static bool HasKey(string key) { return values.ContainsKey(key); }
+        public static void DeleteKey(string key) { values.Remove(key); }
+        public static void DeleteAll() { values.Clear(); }
+        public static void Save() { }
+    }
+
+    /// <summary>Writes to standard output.</summary>
+    public static class Debug
+    {
+        public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
+        public static void LogWarning(object message) { Log(message); }
+        public static void LogError(object message) { Log(message); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>A hex digest of the machine name: the same on every run on this machine.</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName));
+                return Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
+    }
+
+    /// <summary>No game service here: progress is logged and reported as sent.</summary>
+    public static class Social
+    {
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            Debug.Log("Social.ReportProgress " + achievementID + " " + progress);
+            if (callback != null) callback(true);
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+
+    public sealed class HideInInspector : Attribute { }
+
+    public sealed class SerializeField : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public readonly Type type;
+        public RequireComponent(Type requiredComponent) { type = requiredComponent; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName) { }
+    }
+}
