@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Rims grouped by size. Next and Previous step through the rims of the shown size, NextSize and
+/// PreviousSize step through the sizes. Only the shown rim's object is active.
+/// </summary>
+public class RimsContainer : SingletonBehaviour<RimsContainer>, IItemsContainer
+{
+    public List<RimsGroup> groups = new List<RimsGroup>();
+
+    int currentGroup;
+    int currentRim;
+
+    /// <summary>
+    /// The rim choices are kept per car, so they are loaded again whenever the current car changes.
+    /// </summary>
+    Car loadedFor;
+
+    /// <summary>
+    /// Saved flag, bought with the bigger packs. It makes every rim owned.
+    /// </summary>
+    public static bool AllRims
+    {
+        get { return PlayerPrefsX.GetBool("all_rims", false); }
+        set { PlayerPrefsX.SetBool("all_rims", value); }
+    }
+
+    void Update()
+    {
+        if (CurrentCar.car != loadedFor)
+        {
+            Load();
+        }
+    }
+
+    /// <summary>
+    /// Shows the saved size and, in it, the saved rim of the current car.
+    /// </summary>
+    void Load()
+    {
+        loadedFor = CurrentCar.car;
+        if (groups.Count == 0)
+            return;
+
+        groups.Sort();
+        foreach (RimsGroup g in groups)
+        {
+            g.Sort();
+            g.LoadPossesion();
+            foreach (Rim r in g.objects_in_group)
+            {
+                r.rimGroup = g;
+            }
+        }
+
+        int saved = groups[0].Load();
+
+        currentGroup = 0;
+        for (int i = 0; i < groups.Count; i++)
+        {
+            if (groups[i].id_prefs == saved)
+                currentGroup = i;
+        }
+        LoadRim();
+    }
+
+    void LoadRim()
+    {
+        List<Rim> rims = groups[currentGroup].objects_in_group;
+        int saved = rims[0].Load();
+
+        currentRim = 0;
+        for (int i = 0; i < rims.Count; i++)
+        {
+            if (rims[i].id_prefs == saved)
+                currentRim = i;
+        }
+        ShowCurrent();
+    }
+
+    public void Next()
+    {
+        int count = groups[currentGroup].objects_in_group.Count;
+        currentRim = (currentRim + 1) % count;
+        ShowCurrent();
+        GetPlayerItem().Save();
+    }
+
+    public void Previous()
+    {
+        int count = groups[currentGroup].objects_in_group.Count;
+        currentRim = (currentRim + count - 1) % count;
+        ShowCurrent();
+        GetPlayerItem().Save();
+    }
+
+    public void NextSize()
+    {
+        currentGroup = (currentGroup + 1) % groups.Count;
+        groups[currentGroup].Save();
+        LoadRim();
+    }
+
+    public void PreviousSize()
+    {
+        currentGroup = (currentGroup + groups.Count - 1) % groups.Count;
+        groups[currentGroup].Save();
+        LoadRim();
+    }
+
+    public PlayerItem GetPlayerItem()
+    {
+        return groups[currentGroup].objects_in_group[currentRim];
+    }
+
+    void ShowCurrent()
+    {
+        bool all = AllRims;
+        for (int g = 0; g < groups.Count; g++)
+        {
+            List<Rim> rims = groups[g].objects_in_group;
+            for (int i = 0; i < rims.Count; i++)
+            {
+                rims[i].LoadPossesion();
+                if (all)
+                    rims[i].possesion = true;
+
+                rims[i].rim.SetActive(g == currentGroup && i == currentRim);
+            }
+        }
+    }
+}
