@@ -7,7 +7,7 @@ using MiniJSON;
 public class ResourcesManager : ResourcesData {
 
     public bool showDebug;
-    private string url = "https://config.example/getdata";
+    public string url = "https://config.example/getdata";
 
     #region Singleton
 

@@ -77,7 +77,7 @@ public class SelectVisual : MenuButton {
             {
                 return CurrentCar.gameObject.GetComponent<CarUpgrades>();
             }
-            else if (type == ItemType.CAR_PAINT)
+            else if (type == ItemType.CARPAINT)
             {
                 return CurrentCar.gameObject.GetComponent<ChangeCarpaint>();
             }

@@ -59,7 +59,7 @@ public class SpecialOffersManager : SingletonBehaviour<SpecialOffersManager>
         PromotionButton.item = item;
         PromotionButton.Setup();
 
-        Debug.Log("ON SALE IN: " + (item.end_promotion_time.TimeSpanTo().TotalHours - 24));
+        Debug.Log("ON SALE IN: " + (DataTimeUtilities.TimeSpanTo(item.end_promotion_time).TotalHours - 24));
 
         return item.is_on_sale;
     }
@@ -80,14 +80,14 @@ public class SpecialOffersManager : SingletonBehaviour<SpecialOffersManager>
 
         // Once an end has passed, a new window lasts duration plus a random share of interval
         // hours.
-        if (trackedPromotionEnd.TimeSpanTo().TotalSeconds < 0)
+        if (DataTimeUtilities.TimeSpanTo(trackedPromotionEnd).TotalSeconds < 0)
         {
             trackedPromotionEnd = System.DateTime.Now.AddHours(ResourcesData.truckPromotionDuration.value + UnityEngine.Random.value * ResourcesData.truckPromotionInterval.value);
         }
 
         // Promoted only inside the final duration hours; with duration 24 and an end 30 h away,
         // not yet.
-        if (trackedPromotionEnd.TimeSpanTo().TotalHours < ResourcesData.truckPromotionDuration.value)
+        if (DataTimeUtilities.TimeSpanTo(trackedPromotionEnd).TotalHours < ResourcesData.truckPromotionDuration.value)
         {
             itemOnSale.is_promoted_to_be_on_sale = true;
         }

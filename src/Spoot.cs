@@ -42,9 +42,9 @@ public class Spoot : MonoBehaviour, IComparable<Spoot>
 				if(choragiew)
 					choragiew.renderer.material.SetColor("_TintColor", new Color(0.1f, 1f, 0.33f, 1));
 
-				if (LevelsManager.CurrentLevel.type == LevelType.Survival)
+				if (LevelsManager.CurrentLevel.type == LevelType.DriftBurner)
 				{
-					// Collection is reported only in Survival and Tutorial levels.
+					// Collection is reported only in DriftBurner and Tutorial levels.
 					DriftBurnerManager.Instance.Collect(this);
 				}
 				

@@ -149,7 +149,7 @@ public class TimeControler : MonoBehaviour
     {
         // Load must run before the first UI update so the meter shows the restored value.
         Load();
-        EventDispatcherMainMenu.Instance.OnUpdate((int)EventID.timeShift);
+        EventDispatcherMainMenu.Instance.OnUpdate((int)EventMainMenuId.TIMESHIFT);
         StartCoroutine(RespawnAndSaveForSomeTime());
     }
 
@@ -213,7 +213,7 @@ public class TimeControler : MonoBehaviour
             yield return new WaitForSeconds(1);
             timeSpan += 1;
             
-            EventDispatcherMainMenu.Instance.OnUpdate((int)EventID.timeShift);
+            EventDispatcherMainMenu.Instance.OnUpdate((int)EventMainMenuId.TIMESHIFT);
 
             timeShift += 1 * RespawnTimeScale;
 

@@ -27,7 +27,7 @@ public class TutorialManager : SingletonBehaviour<TutorialManager>, ICollectorMa
             if(Random.value < 0.5f) {
                 spoot.positive = false;
             }
-            spoot.gameObject.SetParentAndResetTransform(dummy.gameObject, false);
+            TransformUtilities.SetParentAndResetTransform(spoot.gameObject, dummy.gameObject, false);
 
         } else {
             SingletonBehaviour<LevelsManager>.Instance.tutorial.dummies.SetTransform(spoot.gameObject.transform, 1f);

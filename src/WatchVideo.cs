@@ -172,6 +172,6 @@ public class WatchVideo : MonoBehaviour {
         SingletonBehaviour<VideoAdsController>.Instance.OnVideoAdFailure += OnFailure;
         delegate_added = true;
         OnLoading();
-        SingletonBehaviour<VideoAdsController>.Instance.ShowVideoAd(PluginsConfiguration.VideoAdsZones.defaultZone);
+        SingletonBehaviour<VideoAdsController>.Instance.ShowVideoAd(PluginsConfiguration.VideoAdsZones.defaultZone, true);
     }
 }
