@@ -16,7 +16,8 @@ public class BuyListener : MenuButton
             return;
         }
 
-        GetComponentInChildren<TextMesh>().text = (item.is_on_sale ? item.price_on_sale : item.price).ToString();
+        // Inactive ones too: the sale window sets its price while it is still closed.
+        GetComponentsInChildren<TextMesh>(true)[0].text = (item.is_on_sale ? item.price_on_sale : item.price).ToString();
     }
 
     /// <summary>

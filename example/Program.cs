@@ -1,0 +1,13 @@
+using System;
+
+/// <summary>
+/// The start: builds the scene and plays it with the commands read from standard input (see Session).
+/// CONFIG_URL, when set, is the remote config's address (ResourcesManager.url).
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        new Session(Environment.GetEnvironmentVariable("CONFIG_URL")).Run(Console.In);
+    }
+}
