@@ -105,6 +105,10 @@ public class SceneBuilder
         input.layermask = 1 << UiLayer;
         cameraObject.AddComponent<FixAspectRatio>().change_on_time_sift = true;
         cameraObject.AddComponent<ExampleClass>().mat = new Material();
+        // The values the player always sees, held in front of the camera.
+        EventMainMenuId[] values = { EventMainMenuId.CASH, EventMainMenuId.SCORE, EventMainMenuId.TIMESHIFT };
+        for (int i = 0; i < values.Length; i++)
+            Text(values[i] + "Text", cameraObject, new Vector3(-6 + 6 * i, 4.5f, 12), "").gameObject.AddComponent<ValueText>().id = values[i];
 
         MainMenu = Menu("MainMenu", 0);
         Garage = Menu("Garage", 1);
