@@ -74,7 +74,7 @@ namespace Stuff
 		/// </summary>
 		public static int ArrayClamp(int value, int arrayLength)
 		{
-			if(value >= arrayLength) return arrayLength - 1;
+			if(value >= arrayLength) value = arrayLength - 1;
 			if(value < 0) return 0;
 			return value;
 		}
