@@ -8,6 +8,6 @@ public static class Program
 {
     public static void Main()
     {
-        new Session(Environment.GetEnvironmentVariable("CONFIG_URL")).Run(Console.In);
+        new Session().Run(Console.In);
     }
 }

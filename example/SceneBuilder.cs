@@ -85,7 +85,11 @@ public class SceneBuilder
         ground.size = new Vector3(4000, 1, 4000);
         Add<Skidmarks>("Skidmarks", Root);
         Add<ParticleEmitter>("SkidSmoke", Find("Skidmarks"));
-        Add<TiresManager>("TiresManager", Root).particles = Find("SkidSmoke").AddComponent<ParticleAnimator>();
+        TiresManager tires = Add<TiresManager>("TiresManager", Root);
+        tires.particles = Find("SkidSmoke").AddComponent<ParticleAnimator>();
+        tires.normalSmokeColor = new Color(0.9f, 0.9f, 0.9f, 0.6f);
+        tires.secondNormalSmokeColor = new Color(0.6f, 0.6f, 0.6f, 0.3f);
+        tires.flameSmokeColor = new Color(1, 0.4f, 0, 0.6f);
         Add<TransformZero>("OriginMarker", Root);
 
         BuildLevels();
@@ -227,6 +231,7 @@ public class SceneBuilder
         CarVisuals visuals = go.AddComponent<CarVisuals>();
         go.AddComponent<CarSound>();
         visuals.gfxCarBody = Shape(name + "Body", go, new Vector3(0, 0.7f, 0));
+        visuals.SteeringWheel = Part(name + "SteeringWheel", visuals.gfxCarBody, new Vector3(-0.4f, 0.3f, 0.5f)).transform;
 
         string[] corners = { "FL", "FR", "RL", "RR" };
         CarWheel[] wheels = new CarWheel[4];
@@ -291,7 +296,8 @@ public class SceneBuilder
         string[][] rimNames = { new[] { "Rim16Sport", "Rim16Classic" }, new[] { "Rim18Sport", "Rim18Star" } };
         for (int g = 0; g < rimNames.Length; g++)
         {
-            RimsGroup group = Item<RimsGroup>(g, g == 0 ? 0 : 1500);
+            // Sizes are free: the size buttons leave the buy button as it is, so a size is never bought.
+            RimsGroup group = Item<RimsGroup>(g, 0);
             for (int r = 0; r < rimNames[g].Length; r++)
             {
                 Rim rim = Item<Rim>(r, r == 0 ? 0 : 500 * (g + 1));
@@ -388,7 +394,7 @@ public class SceneBuilder
         tab.selectType = SelectType.SET_CURRENT_SELECTOR;
         tab.type = type;
         tab.changeCameraTransform = new ChangeCameraTransformTo();
-        tab.toHideAlways = new GameObject[0];
+        tab.toHideAlways = new[] { buy.gameObject };
         GameObject group = Obj(name + "Items", panel);
         tab.toShow = new[] { group };
         Visual(prev, group, col, 2, type, SelectType.PREVIOUS, buy);
@@ -502,6 +508,9 @@ public class SceneBuilder
         Shape("SpinBar", panel, Grid(3, 1)).AddComponent<SpinBar>();
         GUIPositionController frame = Add<GUIPositionController>("HudFrame", panel);
         frame.parent = panel;
+        // As the saved scene holds it (its Start runs in the editor too): turned to face back along the
+        // panel, so placing the HUD again leaves it where it is.
+        frame.transform.localRotation = Quaternion.Euler(0, 180, 0);
         HudElementController corner = Add<HudElementController>("HudCorner", frame.gameObject);
         corner.parentCamera = Camera;
         corner.ParentObject = Find("DriftSign").transform;
@@ -668,9 +677,10 @@ public class SceneBuilder
     {
         WatchVideo video = Add<WatchVideo>(name, panel, Grid(col, row));
         video.type = type;
-        video.buttonWithDelegate = Button<ButtonWithDelegate>(name + "Button", video.gameObject, col, row, "WATCH VIDEO");
-        video.additionalButtons = new ButtonWithDelegate[0];
         video.DefaultObject = Text(name + "Offer", video.gameObject, new Vector3(0, -0.6f, 0), offer).gameObject;
+        // The button belongs to the offer panel: it hides while a video loads and after its result.
+        video.buttonWithDelegate = Button<ButtonWithDelegate>(name + "Button", video.DefaultObject, col, row, "WATCH VIDEO");
+        video.additionalButtons = new ButtonWithDelegate[0];
         video.OnLoadingObject = Text(name + "Loading", video.gameObject, new Vector3(0, -0.6f, 0), "LOADING VIDEO").gameObject;
         video.OnSuccessObject = Text(name + "Success", video.gameObject, new Vector3(0, -0.6f, 0), "REWARD ADDED").gameObject;
         video.OnFailureObject = Text(name + "Failure", video.gameObject, new Vector3(0, -0.6f, 0), "NO VIDEO NOW").gameObject;

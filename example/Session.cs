@@ -14,10 +14,11 @@ public class Session
 
     public readonly SceneBuilder Scene;
 
-    /// <summary>Builds the scene and runs its first second (the game starts and shows its main menu).</summary>
+    /// <summary>Builds the scene and runs its first second (the game starts and shows its main menu).
+    /// The config url is configUrl, else the CONFIG_URL setting, else the code's own.</summary>
     public Session(string configUrl = null)
     {
-        Scene = SceneBuilder.Build(configUrl);
+        Scene = SceneBuilder.Build(configUrl ?? Environment.GetEnvironmentVariable("CONFIG_URL"));
         Wait(1);
     }
 
@@ -96,10 +97,11 @@ public class Session
             Score.cash, Score.score, TimeControler.timeShift, TimeControler.max_unormalized_time));
         GameplayManager gameplay = SingletonBehaviour<GameplayManager>.Instance;
         if (gameplay.gameplayOn)
-            s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  driving {0}: gameplay score {1}, clock {2:0.00}, car at ({3:0.0}, {4:0.0}) drift {5:0}°{6}",
+            s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  driving {0}: gameplay score {1}, clock {2:0.00}, car at ({3:0.0}, {4:0.0}) drift {5:0}°, steer {7:0.00}, gas {8:0.00}{6}",
                 LevelsManager.CurrentLevel.name, SingletonBehaviour<GameplayScore>.Instance.score, Timer.Instance.time,
                 CurrentCar.transform.position.x, CurrentCar.transform.position.z, CurrentCar.carControl.drift_x_angle,
-                gameplay.tutorialOn ? ", spoots left " + SingletonBehaviour<TutorialManager>.Instance.spoots.Count : ""));
+                gameplay.tutorialOn ? ", spoots left " + SingletonBehaviour<TutorialManager>.Instance.spoots.Count : "",
+                CurrentCar.carControl.steerInput, CurrentCar.carControl.motorInput));
         return s.ToString().TrimEnd();
     }
 

@@ -18,6 +18,8 @@ public static class Fresh
 
 	public static void Reset()
 	{
+		// The scene's remote config points at this machine (a closed port) unless a test gives its own.
+		Environment.SetEnvironmentVariable("CONFIG_URL", "http://127.0.0.1:9/getdata");
 		if (snapshot == null)
 		{
 			snapshot = new List<(FieldInfo, object, bool)>();

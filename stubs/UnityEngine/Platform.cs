@@ -23,7 +23,8 @@ namespace UnityEngine
             }
         }
 
-        public static bool isEditor { get { return false; } }
+        /// <summary>An edit-mode run stands for the editor; a play run for the device build.</summary>
+        public static bool isEditor { get { return !playing; } }
     }
 
     public static class Screen
