@@ -36,6 +36,10 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
                 index = i;
         }
         Show(index);
+
+        // The rims and their colour are not on the car, so they are put back here too.
+        SingletonBehaviour<RimsContainer>.Instance.Load();
+        SingletonBehaviour<RimsColorContainer>.Instance.Load();
     }
 
     public void Next()

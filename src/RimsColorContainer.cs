@@ -23,7 +23,7 @@ public class RimsColorContainer : SingletonBehaviour<RimsColorContainer>, IItems
         }
     }
 
-    void Load()
+    public void Load()
     {
         loadedFor = CurrentCar.car;
         if (materials.Count == 0)

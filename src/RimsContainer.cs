@@ -37,7 +37,7 @@ public class RimsContainer : SingletonBehaviour<RimsContainer>, IItemsContainer
     /// <summary>
     /// Shows the saved size and, in it, the saved rim of the current car.
     /// </summary>
-    void Load()
+    public void Load()
     {
         loadedFor = CurrentCar.car;
         if (groups.Count == 0)

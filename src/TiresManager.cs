@@ -45,7 +45,10 @@ public class TiresManager : SingletonBehaviour<TiresManager> {
     void Update() {
         // As the condition falls from 1 to 0, both smoke colours move toward the flame colour. At
         // 0.5 they sit halfway.
-        particles.colorAnimation[0] = Color.Lerp(normalSmokeColor, flameSmokeColor, 1 - tiresCondition);
-        particles.colorAnimation[1] = Color.Lerp(secondNormalSmokeColor, flameSmokeColor, 1 - tiresCondition);
+        // The animator hands out a copy of its colours, so they are set back as a whole.
+        Color[] colors = particles.colorAnimation;
+        colors[0] = Color.Lerp(normalSmokeColor, flameSmokeColor, 1 - tiresCondition);
+        colors[1] = Color.Lerp(secondNormalSmokeColor, flameSmokeColor, 1 - tiresCondition);
+        particles.colorAnimation = colors;
     }
 }

@@ -241,7 +241,7 @@ namespace UnityEngine
     public class ParticleAnimator : Component
     {
         Color[] colors = { Color.white, Color.white, Color.white, Color.white, Color.white };
-        public Color[] colorAnimation { get { return colors; } set { colors = value; } }
+        public Color[] colorAnimation { get { return (Color[])colors.Clone(); } set { colors = (Color[])value.Clone(); } }
     }
 
     /// <summary>Immediate-mode drawing: vertices are recorded with their colour instead of drawn.</summary>

@@ -31,7 +31,7 @@ public class CarControl : MonoBehaviour
     public float rearSidewaysGrip = 1f;
     public float Negatyw;
     public float Caster;
-    public float AxisWidth = 1.6f;
+    public float AxisWidth;
     public bool serviceMode;
 
     Vector3 LocalVelocity
@@ -84,20 +84,25 @@ public class CarControl : MonoBehaviour
         wheel.brakeInput = brake;
     }
 
-    /// <summary>Places the wheels at ±AxisWidth/2 across the car, left ones negative.</summary>
+    float[] builtX;
+
+    /// <summary>Widens the track: each wheel sits AxisWidth/2 further out than where the car was built
+    /// with it (the game's stat is an extra width, 0..1).</summary>
     public void UpdateAxis()
     {
-        PlaceWheel(WheelFL, -1f);
-        PlaceWheel(WheelFR, 1f);
-        PlaceWheel(WheelRL, -1f);
-        PlaceWheel(WheelRR, 1f);
-    }
-
-    void PlaceWheel(CarWheel wheel, float side)
-    {
-        if (wheel == null) return;
-        Vector3 p = wheel.transform.localPosition;
-        wheel.transform.localPosition = new Vector3(side * AxisWidth / 2f, p.y, p.z);
+        CarWheel[] wheels = { WheelFL, WheelFR, WheelRL, WheelRR };
+        if (builtX == null)
+        {
+            builtX = new float[4];
+            for (int i = 0; i < 4; i++)
+                if (wheels[i] != null) builtX[i] = wheels[i].transform.localPosition.x;
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            if (wheels[i] == null) continue;
+            Vector3 p = wheels[i].transform.localPosition;
+            wheels[i].transform.localPosition = new Vector3(builtX[i] + Mathf.Sign(builtX[i]) * AxisWidth / 2f, p.y, p.z);
+        }
     }
 
     /// <summary>Stops the car and clears the inputs.</summary>
