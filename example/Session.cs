@@ -102,6 +102,9 @@ public class Session
                 CurrentCar.transform.position.x, CurrentCar.transform.position.z, CurrentCar.carControl.drift_x_angle,
                 gameplay.tutorialOn ? ", spoots left " + SingletonBehaviour<TutorialManager>.Instance.spoots.Count : "",
                 CurrentCar.carControl.steerInput, CurrentCar.carControl.motorInput));
+        Skidmarks skidmarks = Scene.Find<Skidmarks>("Skidmarks");
+        if (gameplay.gameplayOn && skidmarks.marks.Count > 0)
+            s.AppendLine("  skidmarks on the road: " + skidmarks.marks.Count);
         return s.ToString().TrimEnd();
     }
 
