@@ -66,8 +66,8 @@ public class Session
 
     /// <summary>
     /// What the player sees: the screen, the buttons and texts in the camera's view (active ones), the
-    /// other things in view with their material, then cash, score and the time-shift meter, and while
-    /// driving the gameplay's score, clock and car.
+    /// other things in view with their material (cash, score and the time-shift meter are texts in view),
+    /// and while driving the gameplay's score, clock and car.
     /// </summary>
     public string Screen()
     {
@@ -93,8 +93,6 @@ public class Session
         s.AppendLine("  buttons:" + buttons.ToString().TrimEnd(','));
         s.AppendLine("  texts:" + texts.ToString().TrimEnd(','));
         s.AppendLine("  shows:" + shows.ToString().TrimEnd(','));
-        s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  cash {0}, score {1}, time shift {2:0.00} of {3:0}",
-            Score.cash, Score.score, TimeControler.timeShift, TimeControler.max_unormalized_time));
         GameplayManager gameplay = SingletonBehaviour<GameplayManager>.Instance;
         if (gameplay.gameplayOn)
             s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  driving {0}: gameplay score {1}, clock {2:0.00}, car at ({3:0.0}, {4:0.0}) drift {5:0}°, steer {7:0.00}, gas {8:0.00}{6}",
