@@ -4,11 +4,11 @@ using UnityEngine;
 /// <summary>
 /// The car carousel. Only the shown car is active; it is the current car.
 /// </summary>
-public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
+public class CarsContainer : ItemsContainer<Car>
 {
     public List<Car> cars = new List<Car>();
 
-    int current;
+    protected override List<Car> Items { get { return cars; } }
 
     void Start()
     {
@@ -23,50 +23,22 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
         foreach (Car c in cars)
         {
             c.car.id_prefsCopy = c.id_prefs;
-            c.LoadPossesion();
         }
 
         // Every car shares one key for the chosen car.
-        int saved = cars[0].Load();
-
-        int index = 0;
-        for (int i = 0; i < cars.Count; i++)
-        {
-            if (cars[i].id_prefs == saved)
-                index = i;
-        }
-        Show(index);
+        ShowSaved();
 
         // The rims and their colour are not on the car, so they are put back here too.
         SingletonBehaviour<RimsContainer>.Instance.Load();
         SingletonBehaviour<RimsColorContainer>.Instance.Load();
     }
 
-    public void Next()
-    {
-        Show((current + 1) % cars.Count);
-        cars[current].Save();
-    }
-
-    public void Previous()
-    {
-        Show((current + cars.Count - 1) % cars.Count);
-        cars[current].Save();
-    }
-
-    public PlayerItem GetPlayerItem()
-    {
-        return cars[current];
-    }
-
     /// <summary>
     /// The current car is set before it is enabled, so its paint and upgrades load for it. All cars
     /// are disabled first, so a car shown again is enabled anew.
     /// </summary>
-    void Show(int index)
+    protected override void ShowCurrent()
     {
-        current = index;
-
         foreach (Car c in cars)
         {
             c.car.gameObject.SetActive(false);

@@ -4,11 +4,11 @@ using UnityEngine;
 /// <summary>
 /// Steps through the rim materials, putting the shown one on every rim.
 /// </summary>
-public class RimsColorContainer : SingletonBehaviour<RimsColorContainer>, IItemsContainer
+public class RimsColorContainer : ItemsContainer<RimMaterial>
 {
     public List<RimMaterial> materials = new List<RimMaterial>();
 
-    int current;
+    protected override List<RimMaterial> Items { get { return materials; } }
 
     /// <summary>
     /// The rim colour is kept per car, so it is loaded again whenever the current car changes.
@@ -26,41 +26,11 @@ public class RimsColorContainer : SingletonBehaviour<RimsColorContainer>, IItems
     public void Load()
     {
         loadedFor = CurrentCar.car;
-        if (materials.Count == 0)
-            return;
-
-        int saved = materials[0].Load();
-
-        current = 0;
-        for (int i = 0; i < materials.Count; i++)
-        {
-            materials[i].LoadPossesion();
-            if (materials[i].id_prefs == saved)
-                current = i;
-        }
-        Apply();
+        if (materials.Count > 0)
+            ShowSaved();
     }
 
-    public void Next()
-    {
-        current = (current + 1) % materials.Count;
-        Apply();
-        materials[current].Save();
-    }
-
-    public void Previous()
-    {
-        current = (current + materials.Count - 1) % materials.Count;
-        Apply();
-        materials[current].Save();
-    }
-
-    public PlayerItem GetPlayerItem()
-    {
-        return materials[current];
-    }
-
-    void Apply()
+    protected override void ShowCurrent()
     {
         foreach (RimsGroup g in SingletonBehaviour<RimsContainer>.Instance.groups)
         {

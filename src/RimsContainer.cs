@@ -5,12 +5,14 @@ using UnityEngine;
 /// Rims grouped by size. Next and Previous step through the rims of the shown size, NextSize and
 /// PreviousSize step through the sizes. Only the shown rim's object is active.
 /// </summary>
-public class RimsContainer : SingletonBehaviour<RimsContainer>, IItemsContainer
+public class RimsContainer : ItemsContainer<Rim>
 {
     public List<RimsGroup> groups = new List<RimsGroup>();
 
     int currentGroup;
-    int currentRim;
+
+    /// <summary>The rims of the shown size.</summary>
+    protected override List<Rim> Items { get { return groups[currentGroup].objects_in_group; } }
 
     /// <summary>
     /// The rim choices are kept per car, so they are loaded again whenever the current car changes.
@@ -62,59 +64,24 @@ public class RimsContainer : SingletonBehaviour<RimsContainer>, IItemsContainer
             if (groups[i].id_prefs == saved)
                 currentGroup = i;
         }
-        LoadRim();
-    }
-
-    void LoadRim()
-    {
-        List<Rim> rims = groups[currentGroup].objects_in_group;
-        int saved = rims[0].Load();
-
-        currentRim = 0;
-        for (int i = 0; i < rims.Count; i++)
-        {
-            if (rims[i].id_prefs == saved)
-                currentRim = i;
-        }
-        ShowCurrent();
-    }
-
-    public void Next()
-    {
-        int count = groups[currentGroup].objects_in_group.Count;
-        currentRim = (currentRim + 1) % count;
-        ShowCurrent();
-        GetPlayerItem().Save();
-    }
-
-    public void Previous()
-    {
-        int count = groups[currentGroup].objects_in_group.Count;
-        currentRim = (currentRim + count - 1) % count;
-        ShowCurrent();
-        GetPlayerItem().Save();
+        ShowSaved();
     }
 
     public void NextSize()
     {
         currentGroup = (currentGroup + 1) % groups.Count;
         groups[currentGroup].Save();
-        LoadRim();
+        ShowSaved();
     }
 
     public void PreviousSize()
     {
         currentGroup = (currentGroup + groups.Count - 1) % groups.Count;
         groups[currentGroup].Save();
-        LoadRim();
+        ShowSaved();
     }
 
-    public PlayerItem GetPlayerItem()
-    {
-        return groups[currentGroup].objects_in_group[currentRim];
-    }
-
-    void ShowCurrent()
+    protected override void ShowCurrent()
     {
         bool all = AllRims;
         for (int g = 0; g < groups.Count; g++)
@@ -126,7 +93,7 @@ public class RimsContainer : SingletonBehaviour<RimsContainer>, IItemsContainer
                 if (all)
                     rims[i].possesion = true;
 
-                rims[i].rim.SetActive(g == currentGroup && i == currentRim);
+                rims[i].rim.SetActive(g == currentGroup && i == current);
             }
         }
     }
