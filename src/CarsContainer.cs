@@ -25,17 +25,13 @@ public class CarsContainer : ItemsContainer<Car>
             c.car.id_prefsCopy = c.id_prefs;
         }
 
-        // Every car shares one key for the chosen car.
         ShowSaved();
-
-        // The rims and their colour are not on the car, so they are put back here too.
-        SingletonBehaviour<RimsContainer>.Instance.Load();
-        SingletonBehaviour<RimsColorContainer>.Instance.Load();
     }
 
     /// <summary>
     /// The current car is set before it is enabled, so its paint and upgrades load for it. All cars
-    /// are disabled first, so a car shown again is enabled anew.
+    /// are disabled first, so a car shown again is enabled anew. The rims and their colour are not
+    /// on the car, so they are loaded for it here.
     /// </summary>
     protected override void ShowCurrent()
     {
@@ -48,5 +44,8 @@ public class CarsContainer : ItemsContainer<Car>
         cars[current].car.gameObject.SetActive(true);
 
         cars[current].Setup();
+
+        SingletonBehaviour<RimsContainer>.Instance.Load();
+        SingletonBehaviour<RimsColorContainer>.Instance.Load();
     }
 }

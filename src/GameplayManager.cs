@@ -8,8 +8,7 @@ public class GameplayManager : SingletonBehaviour<GameplayManager>
 {
     public enum GameplayMode
     {
-        TIME_ATACK,
-        FREE_RIDE
+        TIME_ATACK
     }
 
     public GameplayMode type = GameplayMode.TIME_ATACK;

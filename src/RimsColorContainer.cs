@@ -11,21 +11,10 @@ public class RimsColorContainer : ItemsContainer<RimMaterial>
     protected override List<RimMaterial> Items { get { return materials; } }
 
     /// <summary>
-    /// The rim colour is kept per car, so it is loaded again whenever the current car changes.
+    /// Shows the saved colour of the current car.
     /// </summary>
-    Car loadedFor;
-
-    void Update()
-    {
-        if (CurrentCar.car != loadedFor)
-        {
-            Load();
-        }
-    }
-
     public void Load()
     {
-        loadedFor = CurrentCar.car;
         if (materials.Count > 0)
             ShowSaved();
     }

@@ -15,11 +15,6 @@ public class RimsContainer : ItemsContainer<Rim>
     protected override List<Rim> Items { get { return groups[currentGroup].objects_in_group; } }
 
     /// <summary>
-    /// The rim choices are kept per car, so they are loaded again whenever the current car changes.
-    /// </summary>
-    Car loadedFor;
-
-    /// <summary>
     /// Saved flag, bought with the bigger packs. It makes every rim owned.
     /// </summary>
     public static bool AllRims
@@ -28,20 +23,11 @@ public class RimsContainer : ItemsContainer<Rim>
         set { PlayerPrefsX.SetBool("all_rims", value); }
     }
 
-    void Update()
-    {
-        if (CurrentCar.car != loadedFor)
-        {
-            Load();
-        }
-    }
-
     /// <summary>
     /// Shows the saved size and, in it, the saved rim of the current car.
     /// </summary>
     public void Load()
     {
-        loadedFor = CurrentCar.car;
         if (groups.Count == 0)
             return;
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Gameplay clock: time is the used share (0..1) of time_for_gameplay seconds. It runs only in a
-/// time-attack gameplay outside the tutorial, on scaled time, so slow motion and pause stretch it.
+/// Gameplay clock: time is the used share (0..1) of time_for_gameplay seconds. It runs only while
+/// driving outside the tutorial, on scaled time, so slow motion and pause stretch it.
 /// </summary>
 public class Timer : SingletonBehaviour<Timer>
 {
@@ -12,7 +12,7 @@ public class Timer : SingletonBehaviour<Timer>
     void Update()
     {
         GameplayManager gameplay = SingletonBehaviour<GameplayManager>.Instance;
-        if (!gameplay.stearing || gameplay.tutorialOn || gameplay.type != GameplayManager.GameplayMode.TIME_ATACK)
+        if (!gameplay.stearing || gameplay.tutorialOn)
             return;
 
         time = Mathf.Clamp01(time + Time.deltaTime / time_for_gameplay);
