@@ -32,11 +32,9 @@ public static class AdColony
         return IsVideoAvailable(zoneId) ? "active" : "unknown";
     }
 
-    public static bool ShowVideoAd(string zoneId)
+    public static void ShowVideoAd(string zoneId)
     {
         Debug.Log("AdColony: show video in zone " + zoneId);
-        if (!IsVideoAvailable(zoneId)) return false;
-        if (OnVideoFinished != null) OnVideoFinished(true);
-        return true;
+        if (IsVideoAvailable(zoneId) && OnVideoFinished != null) OnVideoFinished(true);
     }
 }

@@ -1,7 +1,6 @@
 // Stands in for the in-app billing plug-in (IAP, IAPProduct, GooglePurchase). It answers unpaid:
 // no store products, every purchase fails, nothing owned.
-// Test-only hooks (set by a test's own code, never by the game or the example):
-//   IAP.testProducts         - products the store reports to requestProductData (empty otherwise);
+// Test-only hook (set by a test's own code, never by the game or the example):
 //   IAP.testPurchaseSucceeds - when true, a purchase calls back (true, null); default false.
 using System;
 using System.Collections.Generic;
@@ -15,7 +14,7 @@ public class IAPProduct
 
 public class GooglePurchase
 {
-    public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+    public enum GooglePurchaseState { Purchased, Refunded }
 
     public GooglePurchaseState purchaseState;
     public string productId;
@@ -23,7 +22,6 @@ public class GooglePurchase
 
 public static class IAP
 {
-    public static List<IAPProduct> testProducts = new List<IAPProduct>();
     public static bool testPurchaseSucceeds;
 
     public static List<GooglePurchase> androidPurchasedItems = new List<GooglePurchase>();
@@ -35,9 +33,8 @@ public static class IAP
 
     public static void requestProductData(string[] iosProductIdentifiers, string[] androidSkus, Action<List<IAPProduct>> completionHandler)
     {
-        List<IAPProduct> products = testProducts.FindAll(p => Array.IndexOf(androidSkus, p.productId) >= 0);
-        Debug.Log("IAP: product data requested for " + androidSkus.Length + " products, store has " + products.Count);
-        completionHandler(products);
+        Debug.Log("IAP: product data requested for " + androidSkus.Length + " products, store has none");
+        completionHandler(new List<IAPProduct>());
     }
 
     public static void purchaseConsumableProduct(string productId, Action<bool, string> completionHandler)

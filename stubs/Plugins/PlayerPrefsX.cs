@@ -3,10 +3,9 @@ using UnityEngine;
 
 public static class PlayerPrefsX
 {
-    public static bool SetBool(string name, bool value)
+    public static void SetBool(string name, bool value)
     {
         PlayerPrefs.SetInt(name, value ? 1 : 0);
-        return true;
     }
 
     public static bool GetBool(string name)

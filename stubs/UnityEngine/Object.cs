@@ -73,7 +73,6 @@ namespace UnityEngine
         public string tag { get { return objectTag; } set { objectTag = value; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
 
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
@@ -110,14 +109,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in components)
-                if (c is T) list.Add((T)(object)c);
-            return list.ToArray();
-        }
 
         public T GetComponentInChildren<T>()
         {
@@ -161,34 +152,18 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public string tag { get { return owner.tag; } }
         public Renderer renderer { get { return owner.renderer; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
-        public Collider collider { get { return owner.collider; } }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
     }
 
-    public class Behaviour : Component
-    {
-        internal bool isEnabled = true;
-
-        /// <summary>OnEnable/OnDisable on change, when the object is active in hierarchy.</summary>
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set
-            {
-                if (isEnabled == value) return;
-                isEnabled = value;
-                Engine.RefreshBehaviour(this as MonoBehaviour);
-            }
-        }
-    }
+    /// <summary>Only a base type in the scripts; nothing disables a behaviour, so each runs while its object is active.</summary>
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -262,7 +237,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale

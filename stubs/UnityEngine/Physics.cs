@@ -19,7 +19,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public static class Physics
@@ -34,17 +33,12 @@ namespace UnityEngine
             return Cast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers, null);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            return Cast(origin, direction, out hitInfo, maxDistance, layerMask, null);
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, null);
         }
 
-        /// <summary>Nearest enabled BoxCollider on an active object in the mask (triggers too); a ray starting
+        /// <summary>Nearest BoxCollider on an active object in the mask (triggers too); a ray starting
         /// inside a box does not hit it. Colliders of the ignored rigidbody are skipped.</summary>
         internal static bool Cast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask, Rigidbody ignore)
         {
@@ -58,7 +52,7 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                 {
                     BoxCollider box = c as BoxCollider;
-                    if (box == null || !box.enabled || (ignore != null && box.attachedRigidbody == ignore)) continue;
+                    if (box == null || (ignore != null && box.attachedRigidbody == ignore)) continue;
                     float d;
                     Vector3 n;
                     if (box.Intersect(origin, dir, out d, out n) && d <= best)
@@ -74,7 +68,7 @@ namespace UnityEngine
 
         internal static void Reset() { touching = new HashSet<(BoxCollider, BoxCollider)>(); }
 
-        /// <summary>Moves non-kinematic rigidbodies by their velocity, then sends trigger enter/exit.</summary>
+        /// <summary>Moves rigidbodies by their velocity, then sends trigger enter/exit.</summary>
         internal static void Step(float dt)
         {
             List<Rigidbody> bodies = new List<Rigidbody>();
@@ -85,17 +79,17 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                 {
                     if (c is Rigidbody rb) bodies.Add(rb);
-                    if (c is BoxCollider box && box.enabled && box.isTrigger) triggers.Add(box);
+                    if (c is BoxCollider box && box.isTrigger) triggers.Add(box);
                 }
             }
             foreach (Rigidbody rb in bodies)
-                if (!rb.isKinematic) rb.transform.position += rb.velocity * dt;
+                rb.transform.position += rb.velocity * dt;
 
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             foreach (Rigidbody rb in bodies)
                 foreach (BoxCollider own in rb.GetComponentsInChildren<BoxCollider>())
                 {
-                    if (!own.enabled || own.attachedRigidbody != rb) continue;
+                    if (own.attachedRigidbody != rb) continue;
                     foreach (BoxCollider trigger in triggers)
                         if (trigger.attachedRigidbody != rb && own.bounds.Intersects(trigger.bounds))
                             now.Add((own, trigger));
@@ -110,9 +104,9 @@ namespace UnityEngine
 
         static void Notify(string message, BoxCollider own, BoxCollider trigger)
         {
-            Engine.SendToObject(trigger.gameObject, message, own);
+            Engine.SendToLive(trigger.gameObject, message, own);
             Rigidbody rb = own.attachedRigidbody;
-            if (rb) Engine.SendToObject(rb.gameObject, message, trigger);
+            if (rb) Engine.SendToLive(rb.gameObject, message, trigger);
         }
     }
 
@@ -120,7 +114,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public PhysicMaterial sharedMaterial { get; set; }
 
@@ -137,8 +130,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class BoxCollider : Collider
@@ -147,7 +138,7 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
 
         /// <summary>World axis-aligned box around the oriented box.</summary>
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {
@@ -201,19 +192,14 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1;
-        public bool isKinematic { get; set; }
 
-        public Vector3 GetPointVelocity(Vector3 worldPoint)
-        {
-            return velocity + Vector3.Cross(angularVelocity, worldPoint - transform.position);
-        }
+        /// <summary>No rotation is simulated: every point moves with the body.</summary>
+        public Vector3 GetPointVelocity(Vector3 worldPoint) { return velocity; }
     }
 
     public struct JointSpring
     {
-        public float spring, damper, targetPosition;
+        public float spring;
     }
 
     public struct WheelHit
@@ -225,10 +211,9 @@ namespace UnityEngine
 
     public class WheelCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
-        public float suspensionDistance { get; set; } = 0.3f;
-        public JointSpring suspensionSpring { get; set; } = new JointSpring { spring = 35000, damper = 4500, targetPosition = 0.5f };
+        public float suspensionDistance { get { return 0.3f; } }
+        public JointSpring suspensionSpring { get { return new JointSpring { spring = 35000 }; } }
 
         /// <summary>From the attached rigidbody's speed along the wheel's forward.</summary>
         public float rpm
@@ -237,7 +222,7 @@ namespace UnityEngine
             {
                 Rigidbody rb = attachedRigidbody;
                 if (rb == null || radius <= 0) return 0;
-                float v = Vector3.Dot(rb.GetPointVelocity(transform.TransformPoint(center)), transform.forward);
+                float v = Vector3.Dot(rb.velocity, transform.forward);
                 return v / (2 * Mathf.PI * radius) * 60;
             }
         }
@@ -246,10 +231,10 @@ namespace UnityEngine
         public bool GetGroundHit(out WheelHit hit)
         {
             hit = new WheelHit();
-            Vector3 origin = transform.TransformPoint(center);
+            Vector3 origin = transform.position;
             Rigidbody rb = attachedRigidbody;
             RaycastHit ray;
-            if (!enabled || !gameObject.activeInHierarchy || !Physics.Cast(origin, -transform.up, out ray, radius + suspensionDistance, Physics.DefaultRaycastLayers, rb))
+            if (!gameObject.activeInHierarchy || !Physics.Cast(origin, -transform.up, out ray, radius + suspensionDistance, Physics.DefaultRaycastLayers, rb))
                 return false;
             hit.point = ray.point;
             hit.normal = ray.normal;

@@ -33,51 +33,38 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
-    public enum KeyCode { None = 0, Space = 32 }
+    public enum KeyCode { Space }
 
     public struct Touch
     {
-        public Touch(int fingerId, Vector2 position, TouchPhase phase, Vector2 deltaPosition = default(Vector2))
+        public Touch(int fingerId, Vector2 position, TouchPhase phase)
         {
             this.fingerId = fingerId;
             this.position = position;
             this.phase = phase;
-            this.deltaPosition = deltaPosition;
-            tapCount = 1;
         }
 
         public int fingerId { get; }
         public Vector2 position { get; }
-        public Vector2 deltaPosition { get; }
         public TouchPhase phase { get; }
-        public int tapCount { get; }
     }
 
-    /// <summary>Input the host sets: touches (kept until changed), mouse position, tilt, and keys pressed this frame.</summary>
+    /// <summary>Input the host sets: touches (kept until changed) and tilt. A touch screen has no mouse or keys.</summary>
     public static class Input
     {
         static Touch[] current = new Touch[0];
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 
         public static Touch[] touches { get { return (Touch[])current.Clone(); } set { current = value ?? new Touch[0]; } }
-        public static int touchCount { get { return current.Length; } }
-        public static Touch GetTouch(int index) { return current[index]; }
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static Vector3 acceleration { get; set; }
 
-        /// <summary>True for the frame after the host's PressKey.</summary>
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static void PressKey(KeyCode key) { down.Add(key); }
-
-        internal static void EndFrame() { down.Clear(); }
+        public static bool GetKeyDown(KeyCode key) { return false; }
 
         internal static void Reset()
         {
             current = new Touch[0];
-            down.Clear();
-            mousePosition = Vector3.zero;
             acceleration = Vector3.zero;
         }
     }
@@ -103,9 +90,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     /// <summary>Writes to standard output.</summary>

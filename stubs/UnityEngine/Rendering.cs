@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine's rendering API (camera projection, renderers, materials, meshes, text
 // meshes, legacy particles, GL) for running the game's scripts without Unity. Nothing is drawn: the
-// objects keep the state the scripts set, and GL records its vertices.
+// objects keep the state the scripts set.
 using System;
 using System.Collections.Generic;
 
@@ -9,11 +9,10 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000;
+        public float nearClipPlane { get { return 0.3f; } }
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-        /// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
+        /// <summary>The first camera tagged "MainCamera" on an active object.</summary>
         public static Camera main
         {
             get
@@ -22,7 +21,7 @@ namespace UnityEngine
                     if (go.activeInScene && go.tag == "MainCamera")
                     {
                         Camera c = go.GetComponent<Camera>();
-                        if (c != null && c.enabled) return c;
+                        if (c != null) return c;
                     }
                 return null;
             }
@@ -66,30 +65,15 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material current;
-        bool own;
 
-        public bool enabled { get; set; } = true;
-
-        /// <summary>This renderer's own material: the first read copies the shared one (or makes a new one).</summary>
+        /// <summary>The material set, or a new one on the first read.</summary>
         public Material material
         {
-            get
-            {
-                if (!own)
-                {
-                    current = current != null ? new Material(current) : new Material();
-                    own = true;
-                }
-                return current;
-            }
-            set { current = value; own = true; }
+            get { return current ?? (current = new Material()); }
+            set { current = value; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return current; }
-            set { current = value; own = false; }
-        }
+        public Material sharedMaterial { get { return current; } }
 
         /// <summary>Centred on the transform, sized by its lossy scale.</summary>
         public Bounds bounds
@@ -106,16 +90,6 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        public Mesh() { }
-        internal Mesh(Mesh src)
-        {
-            name = src.name + " Instance";
-            vertices = src.vertices;
-            normals = src.normals;
-            uv = src.uv;
-            triangles = src.triangles;
-        }
-
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public Vector3[] normals { get; set; } = new Vector3[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
@@ -125,27 +99,12 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         Mesh current;
-        bool own;
 
-        /// <summary>This filter's own mesh: the first read copies the shared one (or makes a new one).</summary>
+        /// <summary>The mesh set, or a new one on the first read.</summary>
         public Mesh mesh
         {
-            get
-            {
-                if (!own)
-                {
-                    current = current != null ? new Mesh(current) : new Mesh();
-                    own = true;
-                }
-                return current;
-            }
-            set { current = value; own = true; }
-        }
-
-        public Mesh sharedMesh
-        {
-            get { return current; }
-            set { current = value; own = false; }
+            get { return current ?? (current = new Mesh()); }
+            set { current = value; }
         }
     }
 
@@ -153,7 +112,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Material() { }
         public Material(Material source)
@@ -161,12 +119,10 @@ namespace UnityEngine
             name = source.name + " (Instance)";
             colors = new Dictionary<string, Color>(source.colors);
             scales = new Dictionary<string, Vector2>(source.scales);
-            offsets = new Dictionary<string, Vector2>(source.offsets);
             renderQueue = source.renderQueue;
         }
 
         public int renderQueue { get; set; } = 2000;
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
         public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
         /// <summary>What SetColor stored; white for a colour never set.</summary>
@@ -183,21 +139,16 @@ namespace UnityEngine
             return scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
         }
 
-        public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-        public Vector2 GetTextureOffset(string propertyName)
-        {
-            Vector2 v;
-            return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
-        }
-
         public bool SetPass(int pass) { return true; }
     }
 
     public class Font : Object { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    /// <summary>Only copied from one TextMesh to another in the scripts, so no values are named.</summary>
+    public enum TextAnchor { }
 
-    public enum TextAlignment { Left, Center, Right }
+    /// <summary>Only copied from one TextMesh to another in the scripts, so no values are named.</summary>
+    public enum TextAlignment { }
 
     [RequireComponent(typeof(MeshRenderer))]
     public class TextMesh : Component
@@ -213,28 +164,25 @@ namespace UnityEngine
     /// <summary>Legacy particle emitter: keeps its settings; Emit counts the particles.</summary>
     public class ParticleEmitter : Component
     {
-        public float minEmission { get; set; } = 50;
-        public float maxEmission { get; set; } = 50;
-        public float minSize { get; set; } = 0.1f;
-        public float minEnergy { get; set; } = 3;
-        public float maxEnergy { get; set; } = 3;
-        public Vector3 localVelocity { get; set; }
-        public Vector3 worldVelocity { get; set; }
-        public Vector3 rndVelocity { get; set; }
-        public float emitterVelocityScale { get; set; } = 0.05f;
-        public bool rndRotation { get; set; }
-        public float angularVelocity { get; set; }
-        public float rndAngularVelocity { get; set; }
+        public float minEmission { get; } = 50;
+        public float maxEmission { get; } = 50;
+        public float minSize { get; } = 0.1f;
+        public float minEnergy { get; } = 3;
+        public float maxEnergy { get; } = 3;
+        public Vector3 localVelocity { get; }
+        public Vector3 worldVelocity { get; }
+        public Vector3 rndVelocity { get; }
+        public float emitterVelocityScale { get; } = 0.05f;
+        public bool rndRotation { get; }
+        public float angularVelocity { get; }
+        public float rndAngularVelocity { get; }
 
         /// <summary>Particles emitted so far (nothing dies: there is no simulation).</summary>
         public int particleCount { get; private set; }
-        /// <summary>The colour of the last Emit.</summary>
-        public Color lastEmitColor { get; private set; }
 
         public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color, float rotation, float angularVelocity)
         {
             particleCount++;
-            lastEmitColor = color;
         }
     }
 
@@ -244,32 +192,17 @@ namespace UnityEngine
         public Color[] colorAnimation { get { return (Color[])colors.Clone(); } set { colors = (Color[])value.Clone(); } }
     }
 
-    /// <summary>Immediate-mode drawing: vertices are recorded with their colour instead of drawn.</summary>
+    /// <summary>Immediate-mode drawing: nothing is drawn.</summary>
     public static class GL
     {
         public const int LINES = 1;
-        static UnityEngine.Color currentColor = UnityEngine.Color.white;
-
-        public static readonly List<Vector3> vertices = new List<Vector3>();
-        public static readonly List<UnityEngine.Color> vertexColors = new List<UnityEngine.Color>();
-
-        internal static void Clear()
-        {
-            vertices.Clear();
-            vertexColors.Clear();
-            currentColor = UnityEngine.Color.white;
-        }
 
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void LoadOrtho() { }
         public static void Begin(int mode) { }
         public static void End() { }
-        public static void Color(Color c) { currentColor = c; }
-        public static void Vertex(Vector3 v)
-        {
-            vertices.Add(v);
-            vertexColors.Add(currentColor);
-        }
+        public static void Color(Color c) { }
+        public static void Vertex(Vector3 v) { }
     }
 }

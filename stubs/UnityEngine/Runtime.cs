@@ -21,7 +21,7 @@ namespace UnityEngine
         const BindingFlags Declared = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>Forgets every object (they then compare equal to null, as after a scene unload) and clears
-        /// Time, Input, Screen size, GL records, play mode and PlayerPrefs.</summary>
+        /// Time, Input, Screen size, Random, play mode and PlayerPrefs.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects)
@@ -37,7 +37,6 @@ namespace UnityEngine
             Input.Reset();
             Screen.width = 1280;
             Screen.height = 720;
-            GL.Clear();
             Random.Reset();
             Application.playing = true;
             PlayerPrefs.DeleteAll();
@@ -78,16 +77,15 @@ namespace UnityEngine
             if (playing)
             {
                 foreach (GameObject go in SceneObjects())
-                    if (go.activeInScene && go.GetComponent<Camera>() is Camera cam && cam.enabled)
+                    if (go.activeInScene && go.GetComponent<Camera>() != null)
                         SendToLive(go, "OnPostRender");
                 foreach (GameObject go in SceneObjects())
-                    if (go.activeInScene && go.GetComponent<AudioSource>() is AudioSource src && src.enabled)
+                    if (go.activeInScene && go.GetComponent<AudioSource>() != null)
                         SendToLive(go, "OnAudioFilterRead", new float[2048], 2);
             }
             List<Object> queue = destroyQueue;
             destroyQueue = new List<Object>();
             foreach (Object o in queue) DestroyNow(o);
-            Input.EndFrame();
         }
 
         static void Call(List<MonoBehaviour> list, string message)
@@ -134,8 +132,8 @@ namespace UnityEngine
                 RefreshTree(child.gameObject);
         }
 
-        /// <summary>Awake once the object is active in the scene, then OnEnable/OnDisable as enabled and
-        /// active change; coroutines stop when the object goes inactive.</summary>
+        /// <summary>Awake once the object is active in the scene, then OnEnable/OnDisable as that changes;
+        /// coroutines stop when the object goes inactive.</summary>
         internal static void RefreshBehaviour(MonoBehaviour b)
         {
             if ((object)b == null || b.destroyed) return;
@@ -147,7 +145,7 @@ namespace UnityEngine
                 b.awoken = true;
                 Send(b, "Awake");
             }
-            bool should = !b.destroyed && b.enabled && go.activeInScene;
+            bool should = !b.destroyed && go.activeInScene;
             if (should && !b.live)
             {
                 b.live = true;
@@ -202,23 +200,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>To every awoken behaviour of the object (disabled ones too, as physics messages are).</summary>
-        internal static void SendToObject(GameObject go, string message, params object[] args)
-        {
-            foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour b && b.awoken && !b.destroyed && Runs(b)) Send(b, message, args);
-        }
-
-        static void SendToLive(GameObject go, string message, params object[] args)
+        /// <summary>To every live behaviour of the object.</summary>
+        internal static void SendToLive(GameObject go, string message, params object[] args)
         {
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour b && b.live) Send(b, message, args);
-        }
-
-        /// <summary>For the host: sends a message (e.g. OnApplicationPause) to every live behaviour.</summary>
-        public static void Broadcast(string message, params object[] args)
-        {
-            foreach (MonoBehaviour b in LiveBehaviours()) if (b.live) Send(b, message, args);
         }
 
         // ---- coroutines ----
@@ -366,12 +352,7 @@ namespace UnityEngine
             t.localScale = src.transform.localScale;
             if (parent != null) t.Attach(parent);
             foreach (Component c in src.components)
-                if (!(c is Transform))
-                {
-                    Component cc = NewComponent(c.GetType(), go);
-                    if (c is Behaviour b) ((Behaviour)cc).isEnabled = b.enabled;
-                    map[c] = cc;
-                }
+                if (!(c is Transform)) map[c] = NewComponent(c.GetType(), go);
             foreach (Transform child in src.transform.children)
                 CopyTree(child.gameObject, t, map);
             return go;
@@ -410,7 +391,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         internal static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float timeScale { get; set; } = 1;
 
         internal static void Advance(float dt)
@@ -425,7 +406,6 @@ namespace UnityEngine
         {
             time = deltaTime = realtimeSinceStartup = 0;
             frameCount = 0;
-            fixedDeltaTime = 0.02f;
             timeScale = 1;
         }
     }

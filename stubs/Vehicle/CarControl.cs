@@ -109,7 +109,7 @@ public class CarControl : MonoBehaviour
     public void Restart()
     {
         Rigidbody body = GetComponent<Rigidbody>();
-        if (body != null) body.velocity = body.angularVelocity = Vector3.zero;
+        if (body != null) body.velocity = Vector3.zero;
         steerInput = motorInput = brakeInput = handbrakeInput = 0f;
         Update();
     }

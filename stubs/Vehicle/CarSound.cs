@@ -1,6 +1,5 @@
 // Stands in for the outside vehicle-physics package's engine and tyre sound (CarSound): the game turns
-// all car sound on or off with the static active flag, and Switch makes this car follow it (muted, and
-// the mute of its AudioSource when it has one).
+// all car sound on or off with the static active flag, and Switch makes this car follow it (muted).
 using UnityEngine;
 
 public class CarSound : MonoBehaviour
@@ -13,7 +12,5 @@ public class CarSound : MonoBehaviour
     public void Switch()
     {
         muted = !active;
-        AudioSource source = GetComponent<AudioSource>();
-        if (source != null) source.mute = muted;
     }
 }

@@ -12,9 +12,9 @@ public class CarWheel : MonoBehaviour
     public float motorInput;
     public float brakeInput;
 
-    public float forwardPeakSlip = 0.5f;
-    public float forwardMaxSlip = 1f;
-    public float sidewaysPeakSlip = 1f;
+    const float forwardPeakSlip = 0.5f;
+    const float forwardMaxSlip = 1f;
+    const float sidewaysPeakSlip = 1f;
 
     public WheelCollider getWheelCollider()
     {
