@@ -32,5 +32,6 @@ public class GameplayScore : SingletonBehaviour<GameplayScore>
         int scaled = (int)(points * ResourcesData.scoreScale.value);
         score += scaled;
         Score.score += scaled;
+        DriftIndicator.point = 1;
     }
 }

@@ -129,6 +129,21 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void DriftSign_LightsWhenASpootIsCollected_ThenFadesBack()
+	{
+		session.Tap("Play");
+		session.Tap("PlayTutorial");
+		DriftIndicator indicator = session.Scene.Find<DriftIndicator>("DriftIndicator");
+		Material sign = indicator.pointSign.material;
+		session.Drive(0, 10);
+		while (GameplayScore == 0) session.Frame();
+		session.Frame();
+		Assert.Equal(indicator.pointColor, sign.GetColor("_TintColor"));
+		session.Wait(1.5f);
+		Assert.Equal(indicator.neutralColor.r, sign.GetColor("_TintColor").r, 2);
+	}
+
+	[Fact]
 	public void Tutorial_ExitBeforeTheLastSpoot_RemovesTheRestAndIsNotFinished()
 	{
 		session.Tap("Play");
