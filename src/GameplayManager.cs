@@ -83,6 +83,12 @@ public class GameplayManager : SingletonBehaviour<GameplayManager>
             TutorialEnded = true;
 
         StopTutorial();
+
+        // An interstitial waits for the way back to the main menu: first after the summaryInterestitialStart-th
+        // gameplay, then after every summaryInterestitialInverval-th one.
+        int sinceStart = GameSettings.NUMBER_OF_GAMEPLAYS_SINCE_STARTUP - ResourcesData.summaryInterestitialStart.value;
+        if (sinceStart >= 0 && sinceStart % ResourcesData.summaryInterestitialInverval.value == 0)
+            ShowAdvertManager.showInterestitalInMainMenuNotConsumed = true;
     }
 
     public void LoadSummaryScreen()

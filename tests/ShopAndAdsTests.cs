@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -83,6 +84,25 @@ public class ShopAndAdsTests
 		}
 		Assert.Equal(4, WatchVideo.NumberOfCashWatched);
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_earnCash"));
+	}
+
+	/// <summary>The way back to the menu after a gameplay shows an interstitial: after the summaryInterestitialStart-th
+	/// gameplay, then after every summaryInterestitialInverval-th.</summary>
+	[Fact]
+	public void SummaryInterstitial_FromTheStartGameplay_ThenEachInterval()
+	{
+		var s = new Session();
+		ResourcesData.summaryInterestitialInverval.value = 2;
+		var shown = new List<int>();
+		for (int i = 1; i <= 6; i++)
+		{
+			s.Tap("Play");
+			s.Tap("PlayLevel");
+			s.Tap("Exit");
+			if (Logged(() => s.Tap("SummaryMenu")).Contains("TRY TO SHOW INTERESTITIAL")) shown.Add(i);
+		}
+		Assert.Equal(new[] { 2, 4, 6 }, shown);
+		Assert.True(s.Scene.Find("AdThanksText").activeInHierarchy);
 	}
 
 	/// <summary>Nothing for a paid user; else Upsight on the fallback flag, Supersonic when it has an interstitial
