@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -58,6 +60,37 @@ public class GarageTests
 		Assert.Equal("Blue", body.material.name);
 		Assert.False(session.Scene.Find("Rim16Classic").activeSelf);
 		Assert.True(session.Scene.Find("Rim16Sport").activeSelf);
+	}
+
+	/// <summary>With PLAYERPREFS_FILE set, the saved game outlives a launch, as on a device.</summary>
+	[Fact]
+	public void APaintBought_IsStillOwnedAndShown_AfterARelaunch()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
+		try
+		{
+			Fresh.Reset();
+			session = new Session();
+			Score.cash = 150;
+			session.Tap("GarageButton");
+			session.Tap("TabPaint");
+			session.Tap("PaintNext");
+			session.Tap("BuyItem");
+
+			Fresh.Reset();
+			session = new Session();
+			Assert.Equal(50, Score.cash);
+			Assert.Equal("Blue", session.Scene.Find<Renderer>("CompactBody").material.name);
+			session.Tap("GarageButton");
+			session.Tap("TabPaint");
+			Assert.False(session.Scene.Find("BuyItem").activeSelf);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", null);
+			File.Delete(file);
+		}
 	}
 
 	[Fact]

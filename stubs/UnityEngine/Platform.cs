@@ -1,10 +1,13 @@
 // Stand-in of the Unity engine's platform API (Application, Screen, Input, PlayerPrefs, Debug, SystemInfo,
 // Social, script attributes) for running the game's scripts without Unity. The host sets the input,
-// screen size and play mode; PlayerPrefs live in memory.
+// screen size and play mode; PlayerPrefs live in memory, and in a file when PLAYERPREFS_FILE names one.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -69,28 +72,69 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>An in-memory key-value store.</summary>
+    /// <summary>A key-value store in memory, kept in the file that the PLAYERPREFS_FILE setting names when it
+    /// is set (as the device keeps it between launches): read on first use, written when a value changes.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static string file;
+        static bool loaded;
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (loaded) return values;
+                loaded = true;
+                file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
+                if (!string.IsNullOrEmpty(file) && File.Exists(file))
+                    foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(file)))
+                        values[kv.Key] = kv.Value[0] == "int" ? int.Parse(kv.Value[1], CultureInfo.InvariantCulture)
+                            : kv.Value[0] == "float" ? float.Parse(kv.Value[1], CultureInfo.InvariantCulture) : (object)kv.Value[1];
+                return values;
+            }
+        }
 
         static T Get<T>(string key, T defaultValue)
         {
             object v;
-            return values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
+            return Values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
+        }
+
+        static void Set(string key, object value)
+        {
+            object old;
+            if (Values.TryGetValue(key, out old) && old.Equals(value)) return;
+            values[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
+            if (string.IsNullOrEmpty(file)) return;
+            var saved = new Dictionary<string, string[]>();
+            foreach (var kv in values)
+                saved[kv.Key] = new[] { kv.Value is int ? "int" : kv.Value is float ? "float" : "string", Convert.ToString(kv.Value, CultureInfo.InvariantCulture) };
+            File.WriteAllText(file, JsonSerializer.Serialize(saved));
         }
 
         public static int GetInt(string key) { return Get(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-        public static void SetInt(string key, int value) { values[key] = value; }
+        public static void SetInt(string key, int value) { Set(key, value); }
         public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-        public static void SetFloat(string key, float value) { values[key] = value; }
+        public static void SetFloat(string key, float value) { Set(key, value); }
         public static string GetString(string key) { return Get(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-        public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteAll() { values.Clear(); }
+        public static void SetString(string key, string value) { Set(key, value); }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+
+        /// <summary>A new launch: what is in memory is forgotten, and read again from the file on next use.</summary>
+        internal static void Reset()
+        {
+            values.Clear();
+            loaded = false;
+        }
     }
 
     /// <summary>Writes to standard output.</summary>

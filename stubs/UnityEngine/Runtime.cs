@@ -21,7 +21,7 @@ namespace UnityEngine
         const BindingFlags Declared = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>Forgets every object (they then compare equal to null, as after a scene unload) and clears
-        /// Time, Input, Screen size, Random, play mode and PlayerPrefs.</summary>
+        /// Time, Input, Screen size, Random and play mode; PlayerPrefs are read anew (from their file, if any).</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects)
@@ -39,7 +39,7 @@ namespace UnityEngine
             Screen.height = 720;
             Random.Reset();
             Application.playing = true;
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Reset();
         }
 
         /// <summary>
