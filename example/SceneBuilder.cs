@@ -121,7 +121,7 @@ public class SceneBuilder
         Gameplay = Menu("Gameplay", 4, true);
         Tutorial = Menu("Tutorial", 5, true);
         Summary = Menu("Summary", 6);
-        TimeShift = Menu("TimeShift", 7);
+        TimeShift = Menu("TimeShiftMenu", 7);
         UnlockSeason = Menu("UnlockSeason", 8);
         Loading = Menu("Loading", 9);
         BuildRims();
@@ -487,7 +487,7 @@ public class SceneBuilder
         steering.rightAccelPrint = Shape("AccelPrintRight", accelMode, Grid(1, 6)).renderer;
         steering.Objects_for_Acceleration_Mode = new[] { accelMode };
         steering.Objects_for_Button_Mode = new[] { buttonMode };
-        steering.extraTimeButton = Add<ExtraTimeButton>("ExtraTime", controls);
+        steering.extraTimeButton = Button<ExtraTimeButton>("ExtraTime", controls, 4, 1, "EXTRA TIME");
         GuiManager gui = steeringObject.AddComponent<GuiManager>();
         gui.reverseButtons = reverse;
         gui.brakeButtons = brake;
@@ -497,6 +497,7 @@ public class SceneBuilder
 
         Button<GameplayButton>("Pause", panel, 5, 0, "PAUSE").type = GameplayButtonType.PAUSE;
         Button<GameplayButton>("Exit", panel, 4, 0, "EXIT").type = GameplayButtonType.EXIT;
+        Button<ButtonWithDelegate>("TimeShift", panel, 3, 0, "SLOW MOTION").OnTouchAction = TimeControler.TimeShiftOnOff;
         Add<DriftOutput>("DriftMeter", panel);
         DriftIndicator indicator = Add<DriftIndicator>("DriftIndicator", panel, Grid(2, 0));
         indicator.indicator = Obj("DriftNeedle", indicator.gameObject).transform;
@@ -578,7 +579,7 @@ public class SceneBuilder
 
         GameObject info = Obj("TimeShiftInfo", notes.gameObject, TimeShift.transform.position + new Vector3(0, -5, 11));
         Text("TimeShiftInfoText", info, Vector3.zero, "SLOW MOTION REFILLS WHILE YOU ARE AWAY");
-        Find("TimeShiftPanel").GetComponent<ShowHideInMenu>().windowToShow = info.AddComponent<ExtraNotificationWindow>();
+        Find("TimeShiftMenuPanel").GetComponent<ShowHideInMenu>().windowToShow = info.AddComponent<ExtraNotificationWindow>();
         info.SetActive(false);
     }
 

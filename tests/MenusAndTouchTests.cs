@@ -52,7 +52,7 @@ public class MenusAndTouchTests
 
 		session.Tap("TimeShiftButton");
 		Assert.False(Shown("MainMenuPanel") || Shown("MainTitle") || Shown("Tips"));
-		Assert.True(Shown("TimeShiftPanel"));
+		Assert.True(Shown("TimeShiftMenuPanel"));
 		Assert.NotEqual("TIME SHIFT", session.Scene.Find<TextMesh>("TimeShiftTitle").text);
 		session.Wait(1);
 		Assert.Equal("TIME SHIFT", session.Scene.Find<TextMesh>("TimeShiftTitle").text);
@@ -63,7 +63,7 @@ public class MenusAndTouchTests
 		session.Tap("TimeShiftBack");
 		Assert.Same(session.Scene.MainMenu, Current);
 		Assert.True(SingletonBehaviour<ExtraNotification>.Instance.hide);
-		Assert.False(Shown("TimeShiftInfo") || Shown("TimeShiftPanel"));
+		Assert.False(Shown("TimeShiftInfo") || Shown("TimeShiftMenuPanel"));
 		Assert.True(Shown("MainMenuPanel") && Shown("MainTitle") && Shown("Tips"));
 	}
 

@@ -83,15 +83,32 @@ public class TimeShiftAndSteeringTests
 	}
 
 	[Fact]
+	public void TimeShiftButton_SlowsTheClockAndDrainsTheMeter_UntilTappedAgain()
+	{
+		StartLevel();
+		session.Tap("TimeShift");
+		session.Wait(2);
+		Assert.Equal(5 - 0.6f, TimeControler.timeShift, 1);
+		Assert.InRange(Timer.Instance.time * Timer.Instance.time_for_gameplay, 0.6f, 0.7f);
+		session.Tap("TimeShift");
+		Assert.Equal(1, Time.timeScale);
+		float meter = TimeControler.timeShift;
+		session.Wait(2);
+		Assert.InRange(TimeControler.timeShift, meter, meter + 0.01f);
+	}
+
+	[Fact]
 	public void ExtraTime_Multiplier_Unlimited()
 	{
 		StartLevel();
 		session.Wait(6);
-		Assert.False(TimeControler.ConsumeExtraTime());
+		session.Tap("ExtraTime");
+		Assert.Equal(6 / Timer.Instance.time_for_gameplay, Timer.Instance.time, 2);
 		TimeControler.GetExtraTime();
-		Assert.True(TimeControler.ConsumeExtraTime());
+		session.Tap("ExtraTime");
 		Assert.Equal(3 / Timer.Instance.time_for_gameplay, Timer.Instance.time, 2);
-		Assert.False(TimeControler.ConsumeExtraTime());
+		session.Tap("ExtraTime");
+		Assert.Equal(3 / Timer.Instance.time_for_gameplay, Timer.Instance.time, 2);
 
 		TimeControler.BuyPernamentMultiplayer(2);
 		TimeControler.BuyPernamentMultiplayer(1.5f);
