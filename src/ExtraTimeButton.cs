@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Spends the extra time a video earned: gives back 3 seconds of the gameplay clock, once.
 /// </summary>
