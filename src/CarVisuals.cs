@@ -297,7 +297,7 @@ public class CarVisuals : MonoBehaviour
 					// Maps the build-up to 0..1 between start and peak. With defaults 2 and 8, a
 					// value of 5 gives 0.5.
 					intensity *= Mathf.InverseLerp(this.smokeStartTime, this.smokePeakTime, smokeIntensity);
-					Vector3 smokePos = wheelHit.point + base.transform.up * wheelCollider.radius * Wheel.transform.lossyScale.y * 0.5f + -base.transform.right * wheelData.skidmarkOffset;
+					Vector3 smokePos = wheelHit.point + base.transform.up * wheelCollider.radius * Wheel.transform.lossyScale.y * 0.5f + base.transform.right * wheelData.skidmarkOffset;
 					if (intensity > 0f && !wheelHit.collider.sharedMaterial)
 					{
 						float emissionRate = UnityEngine.Random.Range(this.m_skidSmoke.minEmission, this.m_skidSmoke.maxEmission);

@@ -219,12 +219,13 @@ public class DummiesForSpoots : MonoBehaviour
         }
         else
         {
-            sceneDummy = previous = RandomDummy();
-            while (Vector3.Distance(sceneDummy.position, previous.position) > distance * 20)
+            sceneDummy = RandomDummy();
+            while (previous != null && Vector3.Distance(sceneDummy.position, previous.position) > distance * 20)
             {
                 distance *= 1.22f;
-                sceneDummy = previous = RandomDummy();
+                sceneDummy = RandomDummy();
             }
+            previous = sceneDummy;
         }
         return sceneDummy;
     }

@@ -138,7 +138,7 @@ public class MainMenuManager : MonoBehaviour {
 
     /// <summary>
     /// Goes to prev[3], the screen before the current one, then shifts the history right. The
-    /// current entry is overwritten and slot 1 is duplicated into slot 2.
+    /// current entry is overwritten and slot 0 becomes screen 0.
     /// </summary>
     public void Back()
     {
@@ -149,10 +149,11 @@ public class MainMenuManager : MonoBehaviour {
         CameraManager.instance.ChangeCamera(prev[3], false);
 
         EventDispatcherMainMenu.Instance.OnShow(prev[3]);
-        for (int i = 4; i > 1; i--)
+        for (int i = 4; i > 0; i--)
         {
             prev[i] = prev[i - 1];
         }
+        prev[0] = 0;
     }
 
     void Update()

@@ -61,6 +61,15 @@ public class MenuObjectListener : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Subclasses subscribe Show and Hide in Awake; a destroyed listener leaves the dispatcher.
+    /// </summary>
+    void OnDestroy()
+    {
+        EventDispatcherMainMenu.Show -= Show;
+        EventDispatcherMainMenu.Hide -= Hide;
+    }
+
     public void ShowSelf()
     {
 

@@ -33,8 +33,8 @@ public class SelectVisual : MenuButton {
     public GameObject[] toHideAlways;
     
     /// <summary>
-    /// Every instance subscribes in Awake, so CloseOthersAction(id) shows only the caller's toShow
-    /// objects and hides the rest.
+    /// Every instance subscribes in Awake (until destroyed), so CloseOthersAction(id) shows only
+    /// the caller's toShow objects and hides the rest.
     /// </summary>
     static System.Action<int> ga;
     public static System.Action<int> CloseOthersAction = delegate { };
@@ -46,6 +46,10 @@ public class SelectVisual : MenuButton {
         id = GetInstanceID();
         ShowHideObjects(false);
         CloseOthersAction += CloseOthers;
+    }
+    void OnDestroy()
+    {
+        CloseOthersAction -= CloseOthers;
     }
     void OnEnable()
     {

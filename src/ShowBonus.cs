@@ -8,11 +8,12 @@ public class ShowBonus : MonoBehaviour
     public static System.Action UpdateBonusObjects;
 
     /// <summary>
-    /// Also registered on UpdateBonusObjects, so invoking that re-applies visibility on every
-    /// enabled instance.
+    /// Also registered on UpdateBonusObjects (once per instance), so invoking that re-applies
+    /// visibility on every enabled instance.
     /// </summary>
     void OnEnable()
     {
+        UpdateBonusObjects -= OnEnable;
         UpdateBonusObjects += OnEnable;
         bool isBonus = IS_BONUS;
 

@@ -55,10 +55,11 @@ public class Sinus : MonoBehaviour
 	{
 		// update increment in case frequency has changed
 		increment = freq * 2 * System.Math.PI / sampling_frequency;
-		for (var i = 0; i < data.Length; i++)
+		for (var i = 0; i < data.Length; i += channels)
 		{
 			phase = phase + increment;
 			data[i] = Generate(phase);
+			for (var c = 1; c < channels; c++) data[i + c] = data[i];
 		}
 	}
 }

@@ -213,7 +213,7 @@ public class TalvemexInputManager : MonoBehaviour
     Touchable[] FindTouchable(Vector3 position)
     {
         Touchable touchable = null;
-        Touchable[] t = null;
+        Touchable[] t = new Touchable[0];
 
         foreach (Camera camera in cameras)
         {

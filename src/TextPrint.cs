@@ -108,6 +108,7 @@ using System.Collections.Generic;
             text = string.Empty;
             
             progress = 0;
+            finished = false;
 
             TextObject.text = text;
             SecondTextObject.text = text;

@@ -51,9 +51,9 @@ public class TransformOnEnable : MonoBehaviour {
         if(previous == null || previous.finishedAnimation) {
             transform.localPosition = Vector3.Lerp(transform.localPosition, goal, speed * Time.deltaTime);
         }
-        // The animation counts as finished within a fifth of the squared goal-to-offset distance.
-        // With goal zero and offset (10,0,0) the threshold is 20, so within about 4.47 units.
-        if(Vector3.SqrMagnitude(transform.localPosition - goal) < Vector3.SqrMagnitude(goal - offset) / 5) {
+        // The animation counts as finished within a fifth of the squared offset. With offset
+        // (10,0,0) the threshold is 20, so within about 4.47 units of the goal.
+        if(Vector3.SqrMagnitude(transform.localPosition - goal) < Vector3.SqrMagnitude(offset) / 5) {
             finishedAnimation = true;
         }
     }

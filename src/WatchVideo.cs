@@ -166,8 +166,10 @@ public class WatchVideo : MonoBehaviour {
     }
 
     void OnTouch() {
-        // The handlers are attached before ShowVideoAd, so a result reported during that call is
-        // still received.
+        // The handlers are attached (once) before ShowVideoAd, so a result reported during that
+        // call is still received.
+        SingletonBehaviour<VideoAdsController>.Instance.OnVideoAdWatched -= OnSucces;
+        SingletonBehaviour<VideoAdsController>.Instance.OnVideoAdFailure -= OnFailure;
         SingletonBehaviour<VideoAdsController>.Instance.OnVideoAdWatched += OnSucces;
         SingletonBehaviour<VideoAdsController>.Instance.OnVideoAdFailure += OnFailure;
         delegate_added = true;

@@ -49,8 +49,9 @@ public class VideoAdsController : SingletonBehaviour<VideoAdsController>
 				yield break;
 			}
 			
-			// Availability is polled four times a second.
-			yield return new WaitForSeconds(0.25f);
+			// Availability is polled four times a second of real time.
+			float nextPoll = Time.realtimeSinceStartup + 0.25f;
+			while(Time.realtimeSinceStartup < nextPoll) yield return null;
 		}
 	}
 

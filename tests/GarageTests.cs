@@ -60,6 +60,12 @@ public class GarageTests
 		Assert.Equal("Blue", body.material.name);
 		Assert.False(session.Scene.Find("Rim16Classic").activeSelf);
 		Assert.True(session.Scene.Find("Rim16Sport").activeSelf);
+
+		// A selector unloaded with its screen leaves the tabs' shared action.
+		int selectors = SelectVisual.CloseOthersAction.GetInvocationList().Length;
+		UnityEngine.Object.Destroy(session.Scene.Find("TabUpgrade"));
+		session.Frame();
+		Assert.Equal(selectors - 1, SelectVisual.CloseOthersAction.GetInvocationList().Length);
 	}
 
 	/// <summary>With PLAYERPREFS_FILE set, the saved game outlives a launch, as on a device.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -64,6 +65,13 @@ public class SceneBehavioursTests
 		session.Wait(1);
 		Assert.True(first.finishedAnimation && second.finishedAnimation);
 		Near(Vector3.zero, second.transform.localPosition);
+
+		// An element that keeps its own place as the goal finishes by its travel, not by its distance from the origin.
+		TransformOnEnable far = Make<TransformOnEnable>("Far", t => { t.zeroOnAwake = false; t.transform.localPosition = new Vector3(100, 0, 0); t.offset = new Vector3(10, 0, 0); });
+		session.Frame();
+		Assert.False(far.finishedAnimation);
+		session.Wait(1);
+		Assert.True(far.finishedAnimation);
 	}
 
 	[Theory]
@@ -81,6 +89,28 @@ public class SceneBehavioursTests
 		GameSettings.IS_PAID_USER = true;
 		Assert.True(badge.activeInHierarchy);
 		Assert.False(note.activeSelf);
+
+		// Re-applied through the action, the store's instance stays on it once; leaving the store takes it off.
+		Assert.Single(ShowBonus.UpdateBonusObjects.GetInvocationList());
+		session.Tap("StoreBack");
+		Assert.Null(ShowBonus.UpdateBonusObjects);
+	}
+
+	[Fact]
+	public void MenuMusic_WritesEachSampleFrameOnceOnEveryChannel()
+	{
+		Start();
+		Sinus music = session.Scene.Find<Sinus>("MenuMusic");
+		Sinus copy = (Sinus)UnityEngine.Object.Instantiate(music);
+		float[] mono = new float[64], stereo = new float[128];
+		MethodInfo audio = typeof(Sinus).GetMethod("OnAudioFilterRead", BindingFlags.Instance | BindingFlags.NonPublic);
+		audio.Invoke(copy, new object[] { mono, 1 });
+		audio.Invoke(music, new object[] { stereo, 2 });
+		for (int i = 0; i < mono.Length; i++)
+		{
+			Assert.Equal(mono[i], stereo[2 * i]);
+			Assert.Equal(mono[i], stereo[2 * i + 1]);
+		}
 	}
 
 	[Fact]

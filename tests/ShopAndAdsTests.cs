@@ -84,6 +84,12 @@ public class ShopAndAdsTests
 		}
 		Assert.Equal(4, WatchVideo.NumberOfCashWatched);
 		Assert.Equal(1, PlayerPrefs.GetInt("achievement_earnCash"));
+
+		// Two touches while the offer stays up (as with a second button) pay once each.
+		ButtonWithDelegate button = s.Scene.Find<WatchVideo>("VideoCash").buttonWithDelegate;
+		button.OnTouchAction();
+		button.OnTouchAction();
+		Assert.Equal(950 + 100 + 100, Score.cash);
 	}
 
 	/// <summary>The way back to the menu after a gameplay shows an interstitial: after the summaryInterestitialStart-th
