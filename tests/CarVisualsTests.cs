@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 13: the car's wheels, skidmarks and smoke (CarVisuals), the tires' smoke tint (TiresManager) and
+/// The car's wheels, skidmarks and smoke (CarVisuals), the tires' smoke tint (TiresManager) and
 /// the shadow (MeshShadow), on the first level's ground of the example's scene.
 /// </summary>
 public class CarVisualsTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 9: play, pause, exit and summary (GameplayButton, GameplayManager, Timer, SummaryControler), the
+/// Play, pause, exit and summary (GameplayButton, GameplayManager, Timer, SummaryControler), the
 /// tutorial's spoots, the drift meter and the parking spot, through the example's scene and its commands.
 /// </summary>
 public class GameplayTests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 6: the garage's car carousel, customisation, buying and tuning, through the example's scene.
+/// The garage's car carousel, customisation, buying and tuning, through the example's scene.
 /// </summary>
 public class GarageTests
 {

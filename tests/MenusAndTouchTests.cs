@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5: menu buttons change screens through MainMenuManager and CameraManager, the screens' listeners
+/// Menu buttons change screens through MainMenuManager and CameraManager, the screens' listeners
 /// hide and show, Back walks the history; TalvemexInputManager routes touches, locks and swipes.
 /// </summary>
 public class MenusAndTouchTests

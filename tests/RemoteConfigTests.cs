@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8: ResourcesManager fetches the remote config (served here by the test on 127.0.0.1) and ResourcesData
+/// ResourcesManager fetches the remote config (served here by the test on 127.0.0.1) and ResourcesData
 /// takes the values; a failed fetch keeps what the device had.
 /// </summary>
 public class RemoteConfigTests

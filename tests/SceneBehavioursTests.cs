@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 14: the scene's small behaviours (entrances, visibility rules, HUD placement, UV tiles) through the
+/// The scene's small behaviours (entrances, visibility rules, HUD placement, UV tiles) through the
 /// example's scene, and the editor tools in an edit-mode run (Application.isPlaying false).
 /// </summary>
 public class SceneBehavioursTests

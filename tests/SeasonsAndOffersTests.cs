@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 11: seasons opening by points or for cash (Season, LevelsManager, UnlockNextSeason) and the special
+/// Seasons opening by points or for cash (Season, LevelsManager, UnlockNextSeason) and the special
 /// offer (SpecialOffersManager, ShowOffer), through the example's scene.
 /// </summary>
 public class SeasonsAndOffersTests

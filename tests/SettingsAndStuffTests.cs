@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 15: GameSettings counters and flags, SingleEvent, SingleEventPerDay and the Stuff utilities, called as the
+/// GameSettings counters and flags, SingleEvent, SingleEventPerDay and the Stuff utilities, called as the
 /// game calls them. A session is one run: a new run keeps PlayerPrefs and starts the game's statics afresh.
 /// </summary>
 public class SettingsAndStuffTests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7: the store's products through the billing stand-in (ShopController, ShopButton, Pack), interstitials
+/// The store's products through the billing stand-in (ShopController, ShopButton, Pack), interstitials
 /// (ShowAdvertManager) and rewarded videos (WatchVideo, VideoAdsController), through the example's scene.
 /// </summary>
 public class ShopAndAdsTests

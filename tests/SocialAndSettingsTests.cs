@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 12: SocialButton through the Facebook stand-in, and the sound setting (SoundEffectsOnOff,
+/// SocialButton through the Facebook stand-in, and the sound setting (SoundEffectsOnOff,
 /// SoundManager, every car's CarSound), through the example's scene.
 /// </summary>
 public class SocialAndSettingsTests

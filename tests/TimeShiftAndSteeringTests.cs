@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 10: the time-shift meter (TimeControler, EatTime) and touch and tilt steering (TouchSteering,
+/// The time-shift meter (TimeControler, EatTime) and touch and tilt steering (TouchSteering,
 /// AccleSteering, GuiManager, CarMain, FingerPrint), through the example's scene.
 /// </summary>
 public class TimeShiftAndSteeringTests
