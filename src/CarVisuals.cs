@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class CarVisuals : MonoBehaviour
@@ -216,9 +215,9 @@ public class CarVisuals : MonoBehaviour
 			{
 				wheelSpeed = this.RpmToMs(wheelCollider.rpm, wheelCollider.radius * Wheel.transform.lossyScale.y);
 			}
-			// m/s ÷ radius gives rad/s, and 57.29578 turns that into degrees. At 10 m/s on a 0.5
+			// m/s ÷ radius gives rad/s, and Rad2Deg turns that into degrees. At 10 m/s on a 0.5
 			// radius the mesh turns about 1146° per second.
-			Graphic.Rotate(wheelSpeed / (wheelCollider.radius * Wheel.transform.lossyScale.y) * Time.deltaTime * 57.29578f, 0f, 0f);
+			Graphic.Rotate(wheelSpeed / (wheelCollider.radius * Wheel.transform.lossyScale.y) * Time.deltaTime * Mathf.Rad2Deg, 0f, 0f);
 			if ((PerformaceCheck.gfx_high || PerformaceCheck.gfx_ultra) && !front && this.m_skidmarks.gameObject.activeSelf)
 			{
 				// While a mark chain is active, time builds up until one fixed step has passed, so
@@ -366,12 +365,12 @@ public class CarVisuals : MonoBehaviour
 	private float RpmToMs(float Rpm, float Radius)
 	{
 		// m/s = 2πr·rpm/60. For r = 0.35 and 600 rpm this is about 22 m/s.
-		return (float)Math.PI * Radius * Rpm / 30f;
+		return Mathf.PI * Radius * Rpm / 30f;
 	}
 
 	private float MsToRpm(float Ms, float Radius)
 	{
-		return 30f * Ms / ((float)Math.PI * Radius);
+		return 30f * Ms / (Mathf.PI * Radius);
 	}
 
 	private class WheelVisualData

@@ -69,7 +69,7 @@ public class EventDispatcherMainMenu : MonoBehaviour {
     {
         if (Update != null)
         {
-            Update(111);
+            Update((int)EventMainMenuId.SCORE);
         }
     }
 
@@ -77,7 +77,7 @@ public class EventDispatcherMainMenu : MonoBehaviour {
     {
         if (Update != null)
         {
-            Update(113);
+            Update((int)EventMainMenuId.CASH);
         }
     }
 

@@ -31,7 +31,7 @@ public class FixAspectRatio : MonoBehaviour
 		{
 			// During slow motion the view eases toward 1.32 times wider, and it returns 15 times
 			// faster.
-			if (Time.timeScale == 0.3f)		camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, fov * 1.32f, Time.deltaTime);
+			if (TimeControler.timeShiftOn)		camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, fov * 1.32f, Time.deltaTime);
 			else camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, fov, Time.deltaTime * 15);
 
             // Outside gameplay the FOV snaps back at once.

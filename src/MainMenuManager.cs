@@ -124,7 +124,7 @@ public class MainMenuManager : MonoBehaviour {
         // The oldest entry is dropped by the shift below, so zeroing it first has no effect on the
         // result.
         prev[0] = 0;
-        for (int i = 0; i < ( 4 - 0); i++)
+        for (int i = 0; i < 4; i++)
         {
             prev[i] = prev[i + 1];
         }

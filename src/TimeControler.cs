@@ -118,13 +118,13 @@ public class TimeControler : MonoBehaviour
         {
             // With unlimited time shift the meter always reads full, and the stored value is
             // ignored.
-            if(unlimited_time_shift) return 5 * time_shift_multiplier;
+            if(unlimited_time_shift) return max_unormalized_time;
             else return _timeShift;
         }
         set
         {
             // Kept in 0..5*multiplier. With a multiplier of 2 the range is 0..10.
-            _timeShift = Mathf.Clamp(value, 0, 5 * time_shift_multiplier);
+            _timeShift = Mathf.Clamp(value, 0, max_unormalized_time);
         }
     }
 
