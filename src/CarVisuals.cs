@@ -35,7 +35,7 @@ public class CarVisuals : MonoBehaviour
 	private CarControl m_Car;
 	private Skidmarks m_skidmarks;
 	private ParticleEmitter m_skidSmoke;
-	private CarVisuals.WheelVisualData[] m_wheelData;
+	private WheelVisualData[] m_wheelData;
 	private int ingoredCollidersLayer;
 	public bool Inicialized;
 	private float lerped_steer_with_now_friction;
@@ -70,15 +70,15 @@ public class CarVisuals : MonoBehaviour
 		}
 		this.ignoredColliders = this.CollidersGroupIgonr.transform.GetComponentsInChildren<BoxCollider>();
 		this.ingoredCollidersLayer = this.CollidersGroupIgonr.layer;
-		this.m_Car = ((CarControl)this.GetComponent(typeof(CarControl)));
+		this.m_Car = this.GetComponent<CarControl>();
 		// Requires a Skidmarks object with a ParticleEmitter child in the scene. Start throws
 		// without one.
-		this.m_skidmarks = (UnityEngine.Object.FindObjectOfType(typeof(Skidmarks)) as Skidmarks);
-		this.m_skidSmoke = ((ParticleEmitter)this.m_skidmarks.GetComponentInChildren<ParticleEmitter>());
-		this.m_wheelData = new CarVisuals.WheelVisualData[4];
+		this.m_skidmarks = UnityEngine.Object.FindObjectOfType(typeof(Skidmarks)) as Skidmarks;
+		this.m_skidSmoke = this.m_skidmarks.GetComponentInChildren<ParticleEmitter>();
+		this.m_wheelData = new WheelVisualData[4];
 		for (int i = 0; i < this.m_wheelData.Length; i++)
 		{
-			this.m_wheelData[i] = new CarVisuals.WheelVisualData();
+			this.m_wheelData[i] = new WheelVisualData();
 		}
 		// This is the lateral gap between pivot and collider in the car's local x. It is added
 		// back each frame when placing the mesh.
@@ -107,7 +107,7 @@ public class CarVisuals : MonoBehaviour
 		this.DoWheelVisuals(this.m_Car.WheelRR, this.MeshRR, this.PivotRR, this.m_wheelData[3], false);
 		float steerL = this.m_Car.getSteerL();
 		float steerR = this.m_Car.getSteerR();
-		float slipSign = ((float)Mathf.Sign(Vector3.Dot(this.rigidbody.velocity, this.transform.right)));
+		float slipSign = Mathf.Sign(Vector3.Dot(this.rigidbody.velocity, this.transform.right));
 		float slipAngle = slipSign * Vector3.Angle(this.rigidbody.velocity, this.transform.forward);
 		// A lerp factor of 1 makes this just the signed slip angle, clamped to ±steerMax. It is
 		// positive when sliding right.
@@ -131,12 +131,12 @@ public class CarVisuals : MonoBehaviour
 		{
 			// The mesh follows the wheel on the turning side. Full steerMax turns it by
 			// steeringWheelMax, 520° by default.
-			float steer = ((!(this.m_Car.steerInput >= 0f)) ? steerL : steerR);
+			float steer = this.m_Car.steerInput >= 0f ? steerR : steerL;
 			this.SteeringWheel.localEulerAngles = new Vector3(this.SteeringWheel.localEulerAngles.x, this.SteeringWheel.localEulerAngles.y, -this.steeringWheelMax * steer / this.m_Car.steerMax);
 		}
-		float sideVelocity = Vector3.Dot(base.transform.transform.right, base.rigidbody.velocity);
+		float sideVelocity = Vector3.Dot(base.transform.right, base.rigidbody.velocity);
 		// Forward speed is mapped to −1..1, saturating at 12 m/s. At 8 m/s it is 0.67.
-		this.frontVelocity1 = Mathf.Clamp(Vector3.Dot(base.transform.transform.forward, base.rigidbody.velocity / 4f), -3f, 3f) / 3f;
+		this.frontVelocity1 = Mathf.Clamp(Vector3.Dot(base.transform.forward, base.rigidbody.velocity / 4f), -3f, 3f) / 3f;
 		// The clamp keeps a zero delta from dividing by zero.
 		float frontAcceleration = (this.frontVelocity1 - this.frontVelocity0) / Mathf.Clamp(Time.deltaTime, 0.001f, 10f);
 		// Braking pushes the wobble toward 1, and the next line decays it.
@@ -153,7 +153,7 @@ public class CarVisuals : MonoBehaviour
 		this.frontVelocity0 = this.frontVelocity1;
 	}
 
-	private void DoWheelVisuals(CarWheel Wheel, Transform Graphic, Transform Pivot, CarVisuals.WheelVisualData wheelData, bool front)
+	private void DoWheelVisuals(CarWheel Wheel, Transform Graphic, Transform Pivot, WheelVisualData wheelData, bool front)
 	{
 		// The flag is shared, so only the first call of the first frame (front left) returns
 		// early.
@@ -179,10 +179,7 @@ public class CarVisuals : MonoBehaviour
 			float maxSlip = Wheel.getForwardMaxSlip();
 			float motorInput = Wheel.motorInput;
 			float brakeInput = Wheel.brakeInput;
-			float input = Mathf.Abs(motorInput) - Mathf.Max(new float[]
-			{
-				brakeInput
-			});
+			float input = Mathf.Abs(motorInput) - brakeInput;
 			float wheelSpeed;
 			if (input >= 0f)
 			{
@@ -315,7 +312,7 @@ public class CarVisuals : MonoBehaviour
 						{
 							// t spreads those particles along the path from last frame's smoke
 							// position to this one. In the example above, t is 0, 0.42 and 0.83.
-							float t = Mathf.InverseLerp(emitStart, emitEnd, (float)(firstEmit + i));
+							float t = Mathf.InverseLerp(emitStart, emitEnd, firstEmit + i);
 							Vector3 positionJitter = new Vector3(UnityEngine.Random.Range(-0.08f, 0.08f), 0f, UnityEngine.Random.Range(-0f, 0f));
 							Vector3 velocityJitter = new Vector3(UnityEngine.Random.Range(-this.m_skidSmoke.rndVelocity.x, this.m_skidSmoke.rndVelocity.x), UnityEngine.Random.Range(-this.m_skidSmoke.rndVelocity.y, this.m_skidSmoke.rndVelocity.y), UnityEngine.Random.Range(-this.m_skidSmoke.rndVelocity.z, this.m_skidSmoke.rndVelocity.z));
 							float size = (0.1f + 1.2f * Mathf.PerlinNoise(Time.time * 4f, wheelCollider.transform.localPosition.x + wheelCollider.transform.localPosition.z)) * this.m_skidSmoke.minSize;
@@ -344,7 +341,7 @@ public class CarVisuals : MonoBehaviour
 		}
 	}
 
-	private void DoWheelPosition(CarWheel Wheel, Transform WheelMesh, float steerAngle, CarVisuals.WheelVisualData wheelData, float camber, float caster)
+	private void DoWheelPosition(CarWheel Wheel, Transform WheelMesh, float steerAngle, WheelVisualData wheelData, float camber, float caster)
 	{
 		RaycastHit raycastHit;
 		WheelCollider wheelCollider = Wheel.getWheelCollider();
