@@ -157,12 +157,12 @@ public class DummiesForSpoots : MonoBehaviour
         {
             first = this.first;
         }
-        sortedListOfDummies.Add((first));
+        sortedListOfDummies.Add(first);
         unsortedListOfDummies.Remove(first);
 
         while (unsortedListOfDummies.Count > 0)
         {
-            sortedListOfDummies.Add((GetClosest(first)));
+            sortedListOfDummies.Add(GetClosest(first));
 
             SceneDummy closest = sortedListOfDummies.Last();
             // The target keeps this dummy's own height, so the turn is horizontal only.

@@ -17,7 +17,7 @@ public class GUIPositionController : MonoBehaviour {
         pos += parent.transform.forward;
         transform.position = pos;
 		//first relink all hud elements, if it had been lost
-		HudElementController[] hudelemcontrols = GetComponentsInChildren<HudElementController>() as HudElementController[];
+		HudElementController[] hudelemcontrols = GetComponentsInChildren<HudElementController>();
 		
 		//and then update it's position
 		foreach (HudElementController control in hudelemcontrols)

@@ -139,8 +139,7 @@ public class ResourcesManager : ResourcesData {
         }
         else
         {
-            object rawResult = Json.Deserialize(www.text);
-            var result = rawResult as Dictionary<string, object>;              
+            var result = Json.Deserialize(www.text) as Dictionary<string, object>;              
             // Payload shape: {"defaults":[{...},{...}]}, where each object holds key/value pairs
             // read in order.
             if (result != null && result.ContainsKey("defaults") && result["defaults"] is List<object>)                

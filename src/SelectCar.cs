@@ -9,7 +9,7 @@ public class SelectCar : MenuButton
     /// </summary>
     public override void OnTouch()
     {
-        if (next == true)
+        if (next)
             SingletonBehaviour<CarsContainer>.Instance.Next();
         else
             SingletonBehaviour<CarsContainer>.Instance.Previous();

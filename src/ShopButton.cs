@@ -68,8 +68,7 @@ public class ShopButton : MenuButton
 	{
 		if (purchased)
 		{
-			Tapstream.Event eventObj = new Tapstream.Event(this.product.ToString(), false);
-			Tapstream.FireEvent(eventObj);
+			Tapstream.FireEvent(new Tapstream.Event(this.product.ToString(), false));
 			SingletonBehaviour<ShopController>.Instance.ConsumeProduct(this.product);
 		}
 		else if (SingletonBehaviour<ShopController>.Instance.showDebug)

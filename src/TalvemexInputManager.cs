@@ -212,7 +212,6 @@ public class TalvemexInputManager : MonoBehaviour
     /// </summary>
     Touchable[] FindTouchable(Vector3 position)
     {
-        Touchable touchable = null;
         Touchable[] t = new Touchable[0];
 
         foreach (Camera camera in cameras)
@@ -225,8 +224,7 @@ public class TalvemexInputManager : MonoBehaviour
                 t = new Touchable[1];
                 GameObject o = raycastHit.transform.gameObject;
                 // The hit object must carry a Touchable, otherwise setting point fails.
-                touchable = o.GetComponent<Touchable>();
-                t[0] = touchable;
+                t[0] = o.GetComponent<Touchable>();
                 t[0].point = raycastHit.point;
                 return t;
             }

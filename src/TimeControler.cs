@@ -31,7 +31,6 @@ public class TimeControler : MonoBehaviour
         // Takes 3 seconds' worth of gameplay time as a fraction of the normalized timer, which is
         // clamped to 0..1.
         float percent = 3f / Timer.Instance.time_for_gameplay;
-        float add = Mathf.Clamp01(Timer.Instance.time - percent);
         Timer.Instance.time = Mathf.Clamp01(Timer.Instance.time - percent);
         if(!renew)
         {

@@ -196,7 +196,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
         if (Vector3.Distance(point, arrowMin.position) > Vector3.Distance(point, arrowMax.position)) sign = 1.0f; else sign = -1.0f;
         float maxDist = Vector3.Distance(arrowMin.position, centerPos);
         float pntDist = Vector3.Distance(point, centerPos) * sign / maxDist;
-        float val = Mathf.Clamp(pntDist, -1, 1) * 1.0f;
+        float val = Mathf.Clamp(pntDist, -1, 1);
         // The fourth power keeps small deflections gentle and preserves the sign. Example: halfway
         // gives 0.0625, full gives 1.
         val = sign * Mathf.Pow(Mathf.Abs(val), 4);
@@ -276,7 +276,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
         if (accel)
         {
             // Tilt mode eases toward the accelerometer input at rate 20 and clamps to -1..1.
-            buttonSteerValue = Mathf.Clamp(Mathf.Lerp(buttonSteerValue, SingletonBehaviour<AccleSteering>.Instance.horizontalinput * 1.0f, Time.deltaTime * 20), -1, 1);
+            buttonSteerValue = Mathf.Clamp(Mathf.Lerp(buttonSteerValue, SingletonBehaviour<AccleSteering>.Instance.horizontalinput, Time.deltaTime * 20), -1, 1);
         }
 
         // With steering off, gas and brakes stay zeroed, and touch and RDB handling is skipped.

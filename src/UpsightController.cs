@@ -19,9 +19,9 @@ public class UpsightController : SingletonBehaviour<UpsightController>
 		{
 			Upsight.registerForPushNotifications();
 		}
-		foreach (PluginsConfiguration.UpsightPlacements placements in (PluginsConfiguration.UpsightPlacements[])Enum.GetValues(typeof(PluginsConfiguration.UpsightPlacements)))
+		foreach (PluginsConfiguration.UpsightPlacements placement in Enum.GetValues(typeof(PluginsConfiguration.UpsightPlacements)))
 		{
-			Upsight.preloadContentRequest(PluginsConfiguration.upsightPlacements[placements], null);
+			Upsight.preloadContentRequest(PluginsConfiguration.upsightPlacements[placement], null);
 		}
 		Upsight.preloadContentRequest("more_games", null);
 	}

@@ -44,7 +44,7 @@ public class parkingSpootTriger : MonoBehaviour
             reward = Mathf.Pow(Mathf.Abs(posibility * posibility2), 1.5f);
             if (rewarded)
             {
-                SingletonBehaviour<GameplayScore>.Instance.ParkingDrift(Mathf.Pow(Mathf.Abs(posibility * posibility2), 1.5f), 500 * bonus);
+                SingletonBehaviour<GameplayScore>.Instance.ParkingDrift(reward, 500 * bonus);
                 Debug.Log("reward "+reward);
             }
         }
