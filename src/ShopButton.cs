@@ -28,7 +28,7 @@ public class ShopButton : MenuButton
 
 	private void OnEnable()
 	{
-		SingletonBehaviour<ShopController>.Instance.OnProductsDataDownloaded += new Action(this.OnProductsDownloaded);
+		SingletonBehaviour<ShopController>.Instance.OnProductsDataDownloaded += this.OnProductsDownloaded;
 		if (SingletonBehaviour<ShopController>.Instance.productsDataDonwloaded)
 		{
 			this.OnProductsDownloaded();
@@ -39,7 +39,7 @@ public class ShopButton : MenuButton
 	{
 		if (SingletonBehaviour<ShopController>.Instance != null)
 		{
-			SingletonBehaviour<ShopController>.Instance.OnProductsDataDownloaded -= new Action(this.OnProductsDownloaded);
+			SingletonBehaviour<ShopController>.Instance.OnProductsDataDownloaded -= this.OnProductsDownloaded;
 		}
 	}
 
@@ -68,7 +68,8 @@ public class ShopButton : MenuButton
 	{
 		if (purchased)
 		{
-			Tapstream.FireEvent(new Tapstream.Event(this.product.ToString(), false));
+			Tapstream.Event eventObj = new Tapstream.Event(this.product.ToString(), false);
+			Tapstream.FireEvent(eventObj);
 			SingletonBehaviour<ShopController>.Instance.ConsumeProduct(this.product);
 		}
 		else if (SingletonBehaviour<ShopController>.Instance.showDebug)

@@ -14,7 +14,7 @@ public class ShopController : SingletonBehaviour<ShopController>
 
 		public string price = "pending...";
 
-		public ShopController.ShopProduct.VoidDelegate OnPurchase;
+		public VoidDelegate OnPurchase;
 	}
 
 	public enum ShopProductsEnum
@@ -42,13 +42,13 @@ public class ShopController : SingletonBehaviour<ShopController>
 
 	private static readonly string iapPrefix = "com.ai.driftzone.";
 
-	private static readonly Dictionary<ShopController.ShopProductsEnum, ShopController.ShopProduct> shopProducts = new Dictionary<ShopController.ShopProductsEnum, ShopController.ShopProduct>
+	private static readonly Dictionary<ShopProductsEnum, ShopProduct> shopProducts = new Dictionary<ShopProductsEnum, ShopProduct>
 	{
 		{
-			ShopController.ShopProductsEnum.smallSupply,
-			new ShopController.ShopProduct
+			ShopProductsEnum.smallSupply,
+			new ShopProduct
 			{
-				productId = ShopController.iapPrefix + "small_supply",
+				productId = iapPrefix + "small_supply",
 				consumable = true,
 				OnPurchase = delegate
 				{
@@ -59,10 +59,10 @@ public class ShopController : SingletonBehaviour<ShopController>
 			}
 		},
 		{
-			ShopController.ShopProductsEnum.goldStack,
-			new ShopController.ShopProduct
+			ShopProductsEnum.goldStack,
+			new ShopProduct
 			{
-				productId = ShopController.iapPrefix + "gold_stack_2",
+				productId = iapPrefix + "gold_stack_2",
 				consumable = true,
 				OnPurchase = delegate
 				{
@@ -73,10 +73,10 @@ public class ShopController : SingletonBehaviour<ShopController>
 			}
 		},
 		{
-			ShopController.ShopProductsEnum.trunkFullOfGold,
-			new ShopController.ShopProduct
+			ShopProductsEnum.trunkFullOfGold,
+			new ShopProduct
 			{
-				productId = ShopController.iapPrefix + "trunk_full_of_gold_2",
+				productId = iapPrefix + "trunk_full_of_gold_2",
 				consumable = true,
 				OnPurchase = delegate
 				{
@@ -87,10 +87,10 @@ public class ShopController : SingletonBehaviour<ShopController>
 			}
 		},
 		{
-			ShopController.ShopProductsEnum.bigDelivery,
-			new ShopController.ShopProduct
+			ShopProductsEnum.bigDelivery,
+			new ShopProduct
 			{
-				productId = ShopController.iapPrefix + "big_delivery_2",
+				productId = iapPrefix + "big_delivery_2",
 				consumable = true,
 				OnPurchase = delegate
 				{
@@ -105,10 +105,10 @@ public class ShopController : SingletonBehaviour<ShopController>
 			}
 		},
 		{
-			ShopController.ShopProductsEnum.goldenVault,
-			new ShopController.ShopProduct
+			ShopProductsEnum.goldenVault,
+			new ShopProduct
 			{
-				productId = ShopController.iapPrefix + "golden_vault_2",
+				productId = iapPrefix + "golden_vault_2",
 				consumable = true,
 				OnPurchase = delegate
 				{
@@ -124,10 +124,10 @@ public class ShopController : SingletonBehaviour<ShopController>
 			}
 		},
 		{
-			ShopController.ShopProductsEnum.diamondPack,
-			new ShopController.ShopProduct
+			ShopProductsEnum.diamondPack,
+			new ShopProduct
 			{
-				productId = ShopController.iapPrefix + "diamond_pack",
+				productId = iapPrefix + "diamond_pack",
 				consumable = true,
 				OnPurchase = delegate
 				{
@@ -150,7 +150,7 @@ public class ShopController : SingletonBehaviour<ShopController>
 
 	private void Start()
 	{
-		IAP.requestProductData(this.ProductIdsToArray(), this.ProductIdsToArray(), new Action<List<IAPProduct>>(this.OnRequestProductCompleted));
+		IAP.requestProductData(this.ProductIdsToArray(), this.ProductIdsToArray(), this.OnRequestProductCompleted);
 	}
 
 	private void OnRequestProductCompleted(List<IAPProduct> products)
@@ -164,7 +164,7 @@ public class ShopController : SingletonBehaviour<ShopController>
 			}
 			if (this.requestsAttempts < 10)
 			{
-				IAP.requestProductData(this.ProductIdsToArray(), this.ProductIdsToArray(), new Action<List<IAPProduct>>(this.OnRequestProductCompleted));
+				IAP.requestProductData(this.ProductIdsToArray(), this.ProductIdsToArray(), this.OnRequestProductCompleted);
 			}
 			return;
 		}
@@ -174,39 +174,25 @@ public class ShopController : SingletonBehaviour<ShopController>
 			Debug.Log("GPG " + products);
 			Debug.Log("GPG products count " + products.Count);
 		}
-		using (List<IAPProduct>.Enumerator enumerator = products.GetEnumerator())
+		foreach (IAPProduct product in products)
 		{
-			while (enumerator.MoveNext())
+			bool found = false;
+			if (this.showDebug)
 			{
-				IAPProduct current = enumerator.Current;
-				bool flag = false;
-				if (this.showDebug)
+				Debug.Log("GPG received product: " + product.productId + " " + product.price);
+			}
+			foreach (ShopProduct shopProduct in shopProducts.Values)
+			{
+				if (shopProduct.productId == product.productId)
 				{
-					Debug.Log(string.Concat(new object[]
-					{
-						"GPG received product: ",
-						current.productId,
-						" ",
-						current.price
-					}));
+					shopProduct.price = product.price;
+					found = true;
+					break;
 				}
-				using (Dictionary<ShopController.ShopProductsEnum, ShopController.ShopProduct>.ValueCollection.Enumerator enumerator2 = ShopController.shopProducts.Values.GetEnumerator())
-				{
-					while (enumerator2.MoveNext())
-					{
-						ShopController.ShopProduct current2 = enumerator2.Current;
-						if (current2.productId == current.productId)
-						{
-							current2.price = current.price;
-							flag = true;
-							break;
-						}
-					}
-				}
-				if (!flag && this.showDebug)
-				{
-					Debug.Log("IAP OnRequestProductData: something went terribly wrong, no product found with product ID: " + current.productId);
-				}
+			}
+			if (!found && this.showDebug)
+			{
+				Debug.Log("IAP OnRequestProductData: something went terribly wrong, no product found with product ID: " + product.productId);
 			}
 		}
 		Debug.Log("GPG Products data downloaded");
@@ -225,34 +211,34 @@ public class ShopController : SingletonBehaviour<ShopController>
 		}
 	}
 
-	public string GetPrice(ShopController.ShopProductsEnum product)
+	public string GetPrice(ShopProductsEnum product)
 	{
-		return ShopController.shopProducts[product].price;
+		return shopProducts[product].price;
 	}
 
 	private string[] ProductIdsToArray()
 	{
 		List<string> list = new List<string>();
-		foreach (ShopController.ShopProduct current in ShopController.shopProducts.Values)
+		foreach (ShopProduct current in shopProducts.Values)
 		{
 			list.Add(current.productId);
 		}
 		return list.ToArray();
 	}
 
-	public string GetProductId(ShopController.ShopProductsEnum product)
+	public string GetProductId(ShopProductsEnum product)
 	{
-		return ShopController.shopProducts[product].productId;
+		return shopProducts[product].productId;
 	}
 
-	public bool IsConsumable(ShopController.ShopProductsEnum product)
+	public bool IsConsumable(ShopProductsEnum product)
 	{
-		return ShopController.shopProducts[product].consumable;
+		return shopProducts[product].consumable;
 	}
 
 	public void ConsumeProduct(string productId)
 	{
-		foreach (ShopController.ShopProduct current in ShopController.shopProducts.Values)
+		foreach (ShopProduct current in shopProducts.Values)
 		{
 			if (current.productId == productId)
 			{
@@ -273,9 +259,9 @@ public class ShopController : SingletonBehaviour<ShopController>
 		}
 	}
 
-	public void ConsumeProduct(ShopController.ShopProductsEnum product)
+	public void ConsumeProduct(ShopProductsEnum product)
 	{
-		if (ShopController.shopProducts[product].OnPurchase == null)
+		if (shopProducts[product].OnPurchase == null)
 		{
 			if (this.showDebug)
 			{
@@ -284,7 +270,7 @@ public class ShopController : SingletonBehaviour<ShopController>
 		}
 		else
 		{
-			ShopController.shopProducts[product].OnPurchase();
+			shopProducts[product].OnPurchase();
 			this.OnConsumed();
 		}
 	}

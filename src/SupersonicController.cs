@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,32 +50,32 @@ public class SupersonicController : SingletonBehaviour<SupersonicController>
 
 	private void OnEnable()
 	{
-		SupersonicEvents.onRVInitSuccessEvent += new Action<Dictionary<string, object>>(this.OnRewardVideoInitSuccess);
-		SupersonicEvents.onRVInitFailEvent += new Action<string>(this.OnRewardVideoInitFailed);
-		SupersonicEvents.onRVAdCreditedEvent += new Action<int>(this.OnRewardVideoWatched);
-		SupersonicEvents.onRVNoMoreOffersEvent += new Action(this.OnRewardVideoNoMoreOffers);
-		SupersonicEvents.onRVDidCloseEvent += new Action(this.OnRewardVideoClose);
-		SupersonicEvents.onRVShowFailEvent += new Action<string>(this.OnRewardVideoShowFailed);
-		SupersonicEvents.onISInitSuccessEvent += new Action(this.OnInterstitialInitSuccess);
-		SupersonicEvents.onISInitFailEvent += new Action<string>(this.OnInterstitialInitFailed);
-		SupersonicEvents.onISLoadedEvent += new Action(this.OnInterstitialLoaded);
-		SupersonicEvents.onISLoadedFailEvent += new Action<string>(this.OnInterstitialFaileToLoad);
-		SupersonicEvents.onISDidCloseEvent += new Action(this.OnInterstitialClose);
+		SupersonicEvents.onRVInitSuccessEvent += this.OnRewardVideoInitSuccess;
+		SupersonicEvents.onRVInitFailEvent += this.OnRewardVideoInitFailed;
+		SupersonicEvents.onRVAdCreditedEvent += this.OnRewardVideoWatched;
+		SupersonicEvents.onRVNoMoreOffersEvent += this.OnRewardVideoNoMoreOffers;
+		SupersonicEvents.onRVDidCloseEvent += this.OnRewardVideoClose;
+		SupersonicEvents.onRVShowFailEvent += this.OnRewardVideoShowFailed;
+		SupersonicEvents.onISInitSuccessEvent += this.OnInterstitialInitSuccess;
+		SupersonicEvents.onISInitFailEvent += this.OnInterstitialInitFailed;
+		SupersonicEvents.onISLoadedEvent += this.OnInterstitialLoaded;
+		SupersonicEvents.onISLoadedFailEvent += this.OnInterstitialFaileToLoad;
+		SupersonicEvents.onISDidCloseEvent += this.OnInterstitialClose;
 	}
 
 	private void OnDisable()
 	{
-		SupersonicEvents.onRVInitSuccessEvent -= new Action<Dictionary<string, object>>(this.OnRewardVideoInitSuccess);
-		SupersonicEvents.onRVInitFailEvent -= new Action<string>(this.OnRewardVideoInitFailed);
-		SupersonicEvents.onRVAdCreditedEvent -= new Action<int>(this.OnRewardVideoWatched);
-		SupersonicEvents.onRVNoMoreOffersEvent -= new Action(this.OnRewardVideoNoMoreOffers);
-		SupersonicEvents.onRVDidCloseEvent -= new Action(this.OnRewardVideoClose);
-		SupersonicEvents.onRVShowFailEvent -= new Action<string>(this.OnRewardVideoShowFailed);
-		SupersonicEvents.onISInitSuccessEvent -= new Action(this.OnInterstitialInitSuccess);
-		SupersonicEvents.onISInitFailEvent -= new Action<string>(this.OnInterstitialInitFailed);
-		SupersonicEvents.onISLoadedEvent -= new Action(this.OnInterstitialLoaded);
-		SupersonicEvents.onISLoadedFailEvent -= new Action<string>(this.OnInterstitialFaileToLoad);
-		SupersonicEvents.onISDidCloseEvent -= new Action(this.OnInterstitialClose);
+		SupersonicEvents.onRVInitSuccessEvent -= this.OnRewardVideoInitSuccess;
+		SupersonicEvents.onRVInitFailEvent -= this.OnRewardVideoInitFailed;
+		SupersonicEvents.onRVAdCreditedEvent -= this.OnRewardVideoWatched;
+		SupersonicEvents.onRVNoMoreOffersEvent -= this.OnRewardVideoNoMoreOffers;
+		SupersonicEvents.onRVDidCloseEvent -= this.OnRewardVideoClose;
+		SupersonicEvents.onRVShowFailEvent -= this.OnRewardVideoShowFailed;
+		SupersonicEvents.onISInitSuccessEvent -= this.OnInterstitialInitSuccess;
+		SupersonicEvents.onISInitFailEvent -= this.OnInterstitialInitFailed;
+		SupersonicEvents.onISLoadedEvent -= this.OnInterstitialLoaded;
+		SupersonicEvents.onISLoadedFailEvent -= this.OnInterstitialFaileToLoad;
+		SupersonicEvents.onISDidCloseEvent -= this.OnInterstitialClose;
 	}
 
 	private void OnRewardVideoInitSuccess(Dictionary<string, object> dict)

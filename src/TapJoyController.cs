@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class TapJoyController : MonoBehaviour
@@ -7,15 +6,15 @@ public class TapJoyController : MonoBehaviour
 
 	private void Awake()
 	{
-		TapjoyPlugin.getTapPointsSucceeded += new Action<int>(this.HandleGetTapPointsSucceeded);
-		TapjoyPlugin.getTapPointsFailed += new Action(this.HandleGetTapPointsFailed);
-		TapjoyPlugin.spendTapPointsSucceeded += new Action<int>(this.HandleSpendTapPointsSucceeded);
-		TapjoyPlugin.spendTapPointsFailed += new Action(this.HandleSpendTapPointsFailed);
-		TapjoyPlugin.awardTapPointsSucceeded += new Action(this.HandleAwardTapPointsSucceeded);
-		TapjoyPlugin.awardTapPointsFailed += new Action(this.HandleAwardTapPointsFailed);
-		TapjoyPlugin.tapPointsEarned += new Action<int>(this.HandleTapPointsEarned);
-		TapjoyPlugin.connectCallSucceeded += new Action(this.HandleTapjoyConnectSuccess);
-		TapjoyPlugin.connectCallFailed += new Action(this.HandleTapjoyConnectFailed);
+		TapjoyPlugin.getTapPointsSucceeded += this.HandleGetTapPointsSucceeded;
+		TapjoyPlugin.getTapPointsFailed += this.HandleGetTapPointsFailed;
+		TapjoyPlugin.spendTapPointsSucceeded += this.HandleSpendTapPointsSucceeded;
+		TapjoyPlugin.spendTapPointsFailed += this.HandleSpendTapPointsFailed;
+		TapjoyPlugin.awardTapPointsSucceeded += this.HandleAwardTapPointsSucceeded;
+		TapjoyPlugin.awardTapPointsFailed += this.HandleAwardTapPointsFailed;
+		TapjoyPlugin.tapPointsEarned += this.HandleTapPointsEarned;
+		TapjoyPlugin.connectCallSucceeded += this.HandleTapjoyConnectSuccess;
+		TapjoyPlugin.connectCallFailed += this.HandleTapjoyConnectFailed;
 	}
 
 	private void Start()
