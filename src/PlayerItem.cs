@@ -105,7 +105,7 @@ public class PlayerItem : IComparable<PlayerItem>, IBuyable, ISaveLoad
 
     public void SetOwn(bool value)
     {
-        PlayerPrefs.SetInt(playerPreffsStringPossesion, value ? 1 : 0);
+        PlayerPrefs.SetInt(playerPreffsStringPossesion, value == true ? 1 : 0);
         // The in-memory flag becomes true even when value is false. Only the stored value follows
         // the argument.
         possesion = true;
@@ -117,7 +117,7 @@ public class PlayerItem : IComparable<PlayerItem>, IBuyable, ISaveLoad
     public void LoadPossesion()
     {
         // Default items count as owned without anything being stored.
-        possesion = default_item || PlayerPrefs.GetInt(playerPreffsStringPossesion, 0) == 1;
+        possesion = default_item ? true : (PlayerPrefs.GetInt(playerPreffsStringPossesion, 0) == 1 ? true : false);
     }
 
 

@@ -32,7 +32,7 @@ public class ShowOffer : MenuButton
         }
         else
         {
-            gameObject.SetActive((item.end_promotion_time - System.DateTime.Now).TotalSeconds > 0);
+            gameObject.SetActive(((item.end_promotion_time - System.DateTime.Now).TotalSeconds > 0));
         }
     }
 

@@ -23,7 +23,7 @@ public class SingleEventPerDay
 	/// More than 23 hours must pass, measured from the stored midnight. Consuming at 22:00 reopens
 	/// at 23:00 the next day.
 	/// </summary>
-	public bool Available{ get{ return (DateTime.Now - lastTime).TotalHours > 23; } }
+	public bool Available{ get{ return (DateTime.Now - lastTime).TotalHours > 23 ? true : false; } }
 	
 	public SingleEventPerDay(string name)
 	{

@@ -40,7 +40,8 @@ public class UnlockNextSeason : MenuButton{
             // The cash is deducted first. Then the season at the current lastLocked index is
             // unlocked.
             Score.cash -= ResourcesData.cash_for_unlock_next_season.value;
-            SingletonBehaviour<LevelsManager>.Instance.seasons[SingletonBehaviour<LevelsManager>.Instance.lastLocked].Unlock();
+            int l = SingletonBehaviour<LevelsManager>.Instance.lastLocked;
+            SingletonBehaviour<LevelsManager>.Instance.seasons[l].Unlock();
         }
     }
 }
