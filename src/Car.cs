@@ -76,12 +76,12 @@ public class Car : PlayerItem, IComparable<Car>
         Bar_CarStats.UpdateBar();
 
     }
-    void InitCarStat(CarStatEnum type, float a, float b, float c, bool absolte = false)
+    void InitCarStat(CarStatEnum type, float min, float max, float defaultValue, bool absolute = false)
     {
 
         // A stat type that is already present is kept, so repeated calls never overwrite it.
         if (!carStats.ContainsKey((int)type))
-            carStats.Add((int)type, new carStat(type, this, a, b, c, absolte));
+            carStats.Add((int)type, new carStat(type, this, min, max, defaultValue, absolute));
 
     }
 

@@ -36,7 +36,7 @@ public class CarVisuals : MonoBehaviour
 	private Skidmarks m_skidmarks;
 	private ParticleEmitter m_skidSmoke;
 	private WheelVisualData[] m_wheelData;
-	private int ingoredCollidersLayer;
+	private int ignoredCollidersLayer;
 	public bool Inicialized;
 	private float lerped_steer_with_now_friction;
 	public float Skid;
@@ -69,7 +69,7 @@ public class CarVisuals : MonoBehaviour
 			return;
 		}
 		this.ignoredColliders = this.CollidersGroupIgonr.transform.GetComponentsInChildren<BoxCollider>();
-		this.ingoredCollidersLayer = this.CollidersGroupIgonr.layer;
+		this.ignoredCollidersLayer = this.CollidersGroupIgonr.layer;
 		this.m_Car = this.GetComponent<CarControl>();
 		// Requires a Skidmarks object with a ParticleEmitter child in the scene. Start throws
 		// without one.
@@ -125,7 +125,7 @@ public class CarVisuals : MonoBehaviour
 		this.DoWheelPosition(this.m_Car.WheelRR, this.PivotRR, 0f, this.m_wheelData[3], camber, caster);
 		foreach (Collider collider in this.ignoredColliders)
 		{
-			collider.gameObject.layer = this.ingoredCollidersLayer;
+			collider.gameObject.layer = this.ignoredCollidersLayer;
 		}
 		if (this.SteeringWheel)
 		{

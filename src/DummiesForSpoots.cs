@@ -170,8 +170,8 @@ public class DummiesForSpoots : MonoBehaviour
             first = sortedListOfDummies.Last();
         }
         first = sortedListOfDummies.Last();
-        SceneDummy cl = sortedListOfDummies.First();
-        first.transform.LookAt(cl.position.x * Vector3.right + cl.position.z * Vector3.forward + first.transform.position.y * Vector3.up);
+        SceneDummy loopStart = sortedListOfDummies.First();
+        first.transform.LookAt(loopStart.position.x * Vector3.right + loopStart.position.z * Vector3.forward + first.transform.position.y * Vector3.up);
     }
 
     SceneDummy RandomDummy()

@@ -49,13 +49,13 @@ public class GUIPositionController : MonoBehaviour {
 	{
 		if(parent != null)
 		{
-			Vector3 relativePositon = parent.transform.position;
-            relativePositon += parent.transform.forward;
+			Vector3 relativePosition = parent.transform.position;
+            relativePosition += parent.transform.forward;
             // Offset is in the parent's axes. Example: (0.2, -0.1, 0) lands at parent + forward +
             // 0.2 right - 0.1 up.
-            relativePositon += PositionOffset.x * parent.transform.right + PositionOffset.y * parent.transform.up + PositionOffset.z * parent.transform.forward;
+            relativePosition += PositionOffset.x * parent.transform.right + PositionOffset.y * parent.transform.up + PositionOffset.z * parent.transform.forward;
 			
-			transform.position = relativePositon;
+			transform.position = relativePosition;
 			
 			// Looking at a point behind itself makes this object's forward match the parent's
 			// forward, with the parent's up kept.

@@ -29,21 +29,21 @@ public class TalvemexInputManager : MonoBehaviour
     public static bool ItemsLocked { get { return itemsLocked; } }
 
     static float itemLockTime = 0;
-    static bool imteLockTimeEnabled = false;
+    static bool itemLockTimeEnabled = false;
     /// <summary>
-    /// Locks input for sec seconds, 0.75 by default; UpdataTimeLock counts down and unlocks on
+    /// Locks input for sec seconds, 0.75 by default; UpdateTimeLock counts down and unlocks on
     /// reaching zero.
     /// </summary>
     public static void LockAllItemForTime(float sec = 0.75f)
     {
         LockAllItems();
 
-        imteLockTimeEnabled = true;
+        itemLockTimeEnabled = true;
         itemLockTime = sec;
     }
-    static void UpdataTimeLock()
+    static void UpdateTimeLock()
     {
-        if (imteLockTimeEnabled == false) return;
+        if (itemLockTimeEnabled == false) return;
 
         // A manual UnlockAllItems does not stop this countdown, which later unlocks again
         // regardless.
@@ -51,7 +51,7 @@ public class TalvemexInputManager : MonoBehaviour
         if(itemLockTime <= 0)
         {
             itemLockTime = 0;
-            imteLockTimeEnabled = false;
+            itemLockTimeEnabled = false;
 
             UnlockAllItems();
         }
@@ -67,7 +67,7 @@ public class TalvemexInputManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        UpdataTimeLock();
+        UpdateTimeLock();
 
         if(ItemsLocked)
         {

@@ -129,17 +129,17 @@ using System.Collections.Generic;
         {
             
             // The filler index cycles through the 5 characters of randomCharSet.
-            loop = (loop += 1) % randomCharSet.Length;
+            fillerIndex = (fillerIndex += 1) % randomCharSet.Length;
             // The last character is added without filler, so the text ends cleanly.
             if (progress < textLength - 1)
             {
                 text = text.Insert(text.Length, string.Empty + StartText[progress]);
 
-                text = text.Insert(text.Length, string.Empty + randomCharSet[loop]);
+                text = text.Insert(text.Length, string.Empty + randomCharSet[fillerIndex]);
 
-                loop = (loop += 1) % randomCharSet.Length;
+                fillerIndex = (fillerIndex += 1) % randomCharSet.Length;
 
-                text = text.Insert(text.Length, string.Empty + randomCharSet[loop]);
+                text = text.Insert(text.Length, string.Empty + randomCharSet[fillerIndex]);
                 TextObject.text = text;
 
 
@@ -192,7 +192,7 @@ using System.Collections.Generic;
 
         }
 
-        int loop;
+        int fillerIndex;
         void Update()
         {
 

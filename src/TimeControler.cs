@@ -60,25 +60,25 @@ public class TimeControler : MonoBehaviour
 
     public static bool extra_time = false;
 
-    static bool load_u_t_s = false;
-    static bool _unlimited_timie_shift;
+    static bool unlimited_time_shift_loaded = false;
+    static bool _unlimited_time_shift;
     public static bool unlimited_time_shift
     {
         get
         {
             // Read from PlayerPrefs once, then served from memory.
-            if(!load_u_t_s)
+            if(!unlimited_time_shift_loaded)
             {
-                _unlimited_timie_shift = PlayerPrefsX.GetBool("unlimited_ts", false);
-                load_u_t_s = true;
+                _unlimited_time_shift = PlayerPrefsX.GetBool("unlimited_ts", false);
+                unlimited_time_shift_loaded = true;
             }
-            return _unlimited_timie_shift;
+            return _unlimited_time_shift;
         }
         set
         {
-            _unlimited_timie_shift = value;
+            _unlimited_time_shift = value;
             PlayerPrefsX.SetBool("unlimited_ts", value);
-            load_u_t_s = true;
+            unlimited_time_shift_loaded = true;
         }
     }
 

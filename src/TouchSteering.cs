@@ -147,12 +147,12 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
     void ComputeGasValue(Vector3 point)
     {
         //нажали слишком глубоко - полный газ вперед для гэпа
-        float a = Vector3.Distance(hit.point, gasMin.position);
-        float b = Vector3.Distance(hit.point, gasMax.position);
+        float distanceToMin = Vector3.Distance(hit.point, gasMin.position);
+        float distanceToMax = Vector3.Distance(hit.point, gasMax.position);
         float minMax = Vector3.Distance(gasMin.position, gasMax.position);
         // A touch farther from gasMin than the pedal length gives full throttle and also pulls the
         // handbrake.
-        if (a > minMax)
+        if (distanceToMin > minMax)
         {
             SingletonBehaviour<CarMain>.Instance.reverse = false;
             gasValue = 1.0f;
@@ -162,10 +162,10 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
             GuiManager.instance.Setup_RDB_Buttons(2);
             gasPedal_fingerPrint.OnTouch(gas100, hit.point);
         }
-        else if (b < minMax)
+        else if (distanceToMax < minMax)
         {
             SingletonBehaviour<CarMain>.Instance.reverse = false;
-            gasValue = Mathf.Clamp(a / minMax, 0, 1);
+            gasValue = Mathf.Clamp(distanceToMin / minMax, 0, 1);
             // Cosine ease of the linear fraction t. Example: t=0.25 gives about 0.15, t=0.5 gives
             // 0.5, t=1 gives 1.
             gasValue = (1 - Mathf.Cos(gasValue * 3.14f)) / 2;
@@ -262,16 +262,16 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
     // Update is called once per frame
     void Update()
     {
-        float www = 5;
+        float centeringRate = 5;
         // A handbrake held last frame slows the return to centre, with rate 0.3 instead of 5.
-        if (handBreakValue > 0) www = 0.3f;
+        if (handBreakValue > 0) centeringRate = 0.3f;
 
         // These inputs reset every frame. They stay nonzero only while a touch sets them again in
         // the same frame.
         gasValue = 0;
         breakValue = 0;
         handBreakValue = 0;
-        buttonSteerValue = Mathf.Lerp(buttonSteerValue, 0, Time.deltaTime * www);
+        buttonSteerValue = Mathf.Lerp(buttonSteerValue, 0, Time.deltaTime * centeringRate);
 
         if (accel)
         {

@@ -45,21 +45,21 @@ public class carStat
         }
     }
 
-    float _rv; //relative value
+    float _relativeValue;
     public float relativeValue
     {
         // Every assignment clamps the value to 0..1, updates the GUI and car, and saves it.
         // Callers that do this again repeat the work.
         set
         {
-            _rv = Mathf.Clamp01(value);
+            _relativeValue = Mathf.Clamp01(value);
             UpdateGuiAndCar();
             Save();
         }
         get
         {
 
-            return _rv;
+            return _relativeValue;
         }
     }
 
@@ -96,7 +96,7 @@ public class carStat
 
 
 
-    public carStat(CarStatEnum type, Car car, float min, float max, float defaultValue, bool absolte = false)
+    public carStat(CarStatEnum type, Car car, float min, float max, float defaultValue, bool absolute = false)
     {
         this.type = type;
         this.car = car;
@@ -104,7 +104,7 @@ public class carStat
         this.max = max;
 
         // A relative default of 0.15 on the range 0.4 to 2 becomes 0.64 in absolute terms.
-        if (absolte)
+        if (absolute)
             defaultAbsoluteValue = defaultValue;
         else
             defaultAbsoluteValue = min + defaultValue * (max - min);

@@ -30,12 +30,12 @@ namespace Stuff {
 		/// here.
 		/// </summary>
 		public static Component Get_From_Brotherhood<T>(GameObject obj) {
-			Transform parrent_transform = obj.transform.parent;
-			int childCount = parrent_transform.childCount;
+			Transform parent_transform = obj.transform.parent;
+			int childCount = parent_transform.childCount;
 			for (int i = 0; i < childCount; i++) {
-				GameObject neeigbour = (parrent_transform.GetChild(i).gameObject);
-				if (neeigbour.GetComponent(typeof(T))) {
-					return neeigbour.GetComponent(typeof(T));
+				GameObject neighbour = parent_transform.GetChild(i).gameObject;
+				if (neighbour.GetComponent(typeof(T))) {
+					return neighbour.GetComponent(typeof(T));
 				}
 			}
 

@@ -17,14 +17,14 @@ namespace Stuff
 		}
 
         /// <summary>
-        /// With ovverdriveValue, the read value (or the default) is written back, so the default
+        /// With overrideValue, the read value (or the default) is written back, so the default
         /// becomes permanent.
         /// </summary>
-        public static DateTime GetDateTime(string key, DateTime defaultValue, bool ovverdriveValue = false)
+        public static DateTime GetDateTime(string key, DateTime defaultValue, bool overrideValue = false)
         {
-            DateTime lT = DateTime.FromBinary(Convert.ToInt64(UnityEngine.PlayerPrefs.GetString(key, defaultValue.ToBinary().ToString())));
-            if (ovverdriveValue) SetDateTime(key, lT);
-            return lT;
+            DateTime storedDate = DateTime.FromBinary(Convert.ToInt64(UnityEngine.PlayerPrefs.GetString(key, defaultValue.ToBinary().ToString())));
+            if (overrideValue) SetDateTime(key, storedDate);
+            return storedDate;
         }
 	}
 }
