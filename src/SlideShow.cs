@@ -25,7 +25,7 @@ public class SlideShow : MonoBehaviour
         {
             time = 0;
             // An empty array makes this modulo throw.
-            current = (current += 1) % SlideShowObjects.Length;
+            current = (current + 1) % SlideShowObjects.Length;
             OnEnable();
         }
     }

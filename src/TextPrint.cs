@@ -129,7 +129,7 @@ using System.Collections.Generic;
         {
             
             // The filler index cycles through the 5 characters of randomCharSet.
-            fillerIndex = (fillerIndex += 1) % randomCharSet.Length;
+            fillerIndex = (fillerIndex + 1) % randomCharSet.Length;
             // The last character is added without filler, so the text ends cleanly.
             if (progress < textLength - 1)
             {
@@ -137,7 +137,7 @@ using System.Collections.Generic;
 
                 text = text.Insert(text.Length, string.Empty + randomCharSet[fillerIndex]);
 
-                fillerIndex = (fillerIndex += 1) % randomCharSet.Length;
+                fillerIndex = (fillerIndex + 1) % randomCharSet.Length;
 
                 text = text.Insert(text.Length, string.Empty + randomCharSet[fillerIndex]);
                 TextObject.text = text;
